@@ -1,0 +1,34 @@
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+
+using ZentaZo;
+using SeaMac.FileApi;
+
+namespace SeaMacConfig
+{
+    public partial class ConfigForm : Form
+    {
+        private SeaMacDevice m_device;
+        private SeaMacDevice.ComConfigV4 m_commCfg;
+        private SeaMacDevice.HardwareConfigurationV4 m_hwCfg;
+        private Dcb m_dcb;
+        private SeaMacDevice.Framing m_prevFraming;
+        private bool m_syncCharTextBoxModified;
+        private bool m_notWarnedBitRate;
+        private uint m_prevOscillatorFrequency;
+        private uint m_prevBitRate;
+        private bool m_defaultFlag;
+        private bool m_advancedMode;
+        private bool m_monoSync;
+        private bool m_biSync;
+        private DeviceSelectionForm m_formDeviceSelection;
+        /// <summary>
+        /// Being readonly, this and the title below can be set only in a field initializer or
+        /// constructor, so they stay fixed for the form's lifetime.
+        /// </summary>
+        private readonly int m_maximumDelayTime;
+        private readonly string m_defaultTitle;
+        private Assembly m_assembly;
+    }
+}
