@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
-using SeaMACDevice;
+using ZentaZo;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Resources;

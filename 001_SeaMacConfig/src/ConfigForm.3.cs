@@ -6,22 +6,14 @@ using System.Reflection;
 using System.IO;
 using SeaMacConfig;
 using ZentaZo;
-using SeaMac.FileApi;
+using static ZentaZo.FileApi;
 using SeaMacConfig.Properties;
-using FileAccess = SeaMac.SeaMacDevice.FileAccess;
+using FileAccess = ZentaZo.SeaMacDevice.FileAccess;
 
 namespace SeaMacConfig
 {
     public partial class ConfigForm : Form
     {
-        /// <summary>
-        /// The maximum delay time, in 10 microseconds, that a pre-TX or 
-        /// post-TX delay can have.
-        /// </summary>
-        private int m_maximumDelayTime = 10000;
-
-        private String m_defaultTitle = "SeaMAC Configuration Manager";
-
         /// <summary>
         /// Flag to indicate if the value of the SyncChar TextBox has been changed by the user.
         /// </summary>
@@ -294,10 +286,10 @@ namespace SeaMacConfig
             if (m_comboBoxFraming.SelectedItem != null)
             {
                 m_comboBoxCharSize.Items.Clear();
-                // In basic Monosync framing the sizes depend on parity: None gives 6 or 8, while
+                // In basic Byte framing (Monosync and Bisync too) the sizes depend on parity: None gives 6 or 8, while
                 // any other parity or no selection gives 5 or 7. The list reflects parity only as
                 // it is selected when this runs.
-                if (m_commCfg.Framing == SeaMacDevice.Framing.Monosync && !m_advancedMode)
+                if (m_commCfg.Framing == SeaMacDevice.Framing.Byte && !m_advancedMode)
                 {
                     if (m_comboBoxParity.SelectedItem != null &&
                        (m_comboBoxParity.SelectedItem.Equals(Resources.None)))
@@ -333,8 +325,8 @@ namespace SeaMacConfig
             {
                 // In basic mode size 0 is offered only for these two framings, and it comes first.
                 // Advanced mode always offers it, last.
-                if (m_commCfg.Framing == SeaMacDevice.Framing.MYTEXT ||
-                    m_commCfg.Framing == SeaMacDevice.Framing.AUTOSYNC)
+                if (m_commCfg.Framing == SeaMacDevice.Framing.Raw ||
+                    m_commCfg.Framing == SeaMacDevice.Framing.ExternalSync)
                 {
                     m_comboBoxSyncChar.Items.Add(0);
                 }
@@ -370,10 +362,10 @@ namespace SeaMacConfig
                 {
                     m_comboBoxFraming.Items.Add(framing);
                 }
-                // These two string entries follow the Monosync value in enum order. Being strings,
+                // These two string entries follow the Byte value in enum order. Being strings,
                 // they never equal an enum value, so RefreshSettings selects the enum entry, while
                 // the sync character handler compares the item's text.
-                if (framing == SeaMacDevice.Framing.Monosync) 
+                if (framing == SeaMacDevice.Framing.Byte) 
                 {
                     m_comboBoxFraming.Items.Add("Monosync");
                     m_comboBoxFraming.Items.Add("Bisync");
@@ -391,9 +383,9 @@ namespace SeaMacConfig
         {
             m_comboBoxElecIntf.Items.Clear();
             m_comboBoxElecIntf.BeginUpdate();
-            if (!m_advancedMode && m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SeaMac232))
+            if (!m_advancedMode && m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SubtypeSeaMac232))
             {
-                m_comboBoxElecIntf.Items.Add(SeaMacDevice.Electrical.R232);
+                m_comboBoxElecIntf.Items.Add(SeaMacDevice.Electrical.RS232);
             }
             else
             {
@@ -424,17 +416,17 @@ namespace SeaMacConfig
                 if (!clock.Equals(Enum.GetName(typeof(SeaMacDevice.ClockEncodingMethod), 
                                   SeaMacDevice.ClockEncodingMethod.NotConfigurable)))
                 {
-                    // In basic mode NotConfigurable32 is listed only for the two Ax subtypes.
+                    // In basic mode Biphase is listed only for the two Ax subtypes.
                     // Advanced mode lists it for every device.
-                    if (Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.NotConfigurable32) ||
-                        Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.NotConfigurable32))
+                    if (Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.Biphase) ||
+                        Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.Biphase))
                     {
                         if (!m_advancedMode)
                         {
                             // Both sides are compared as ints because the device type and the
                             // subtype list are separate enums that line up by number.
-                            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAx ||
-                                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAxPci)
+                            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
                             {
                                 m_comboBoxClockEncoding.Items.Add(clock);
                             }
@@ -471,8 +463,8 @@ namespace SeaMacConfig
         {
             m_comboBoxIdleMode.Items.Clear();
             m_comboBoxIdleMode.BeginUpdate();
-            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAx ||
-                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAxPci ||
+            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci ||
                 m_advancedMode)
             {
                 foreach (SeaMacDevice.IdleMode idle in
@@ -579,15 +571,15 @@ namespace SeaMacConfig
             m_comboBoxCrcPoly.BeginUpdate();
             if (!m_advancedMode)
             {
-                if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAx ||
-                    (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SeaMacAxPci)
+                if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                    (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
                 {
                     foreach (SeaMacDevice.Crc crcPoly in
                     Enum.GetValues(typeof(SeaMacDevice.Crc)))
                     {
-                        // For Ax devices with isochronous framing CRC16 is left out. Every other
+                        // For Ax devices with async framing CRC16 is left out. Every other
                         // framing gets all non-zero polynomials.
-                        if (m_commCfg.Framing != ZentaZo.SeaMacDevice.Framing.Isochronous ||
+                        if (m_commCfg.Framing != ZentaZo.SeaMacDevice.Framing.Async ||
                            (int)crcPoly != (int)SeaMacDevice.Crc.CRC16)
                         {
                             if (crcPoly != 0)
@@ -599,9 +591,9 @@ namespace SeaMacConfig
                 }
                 else
                 {
-                    // A non-Ax device with isochronous framing offers only None or CCITT and
+                    // A non-Ax device with async framing offers only None or CCITT and
                     // preselects CCITT. Framings not named below get an empty list.
-                    if (m_commCfg.Framing == SeaMacDevice.Framing.Isochronous)
+                    if (m_commCfg.Framing == SeaMacDevice.Framing.Async)
                     {
                         m_comboBoxCrcPoly.Items.Add(SeaMacDevice.Crc.None);
                         m_comboBoxCrcPoly.Items.Add(SeaMacDevice.Crc.CCITT);
@@ -609,10 +601,10 @@ namespace SeaMacConfig
                     }
                     else
                     {
-                        if (m_commCfg.Framing == SeaMacDevice.Framing.Monosync ||
-                            m_commCfg.Framing == SeaMacDevice.Framing.HDLC ||
-                            m_commCfg.Framing == SeaMacDevice.Framing.SDLC ||
-                            m_commCfg.Framing == SeaMacDevice.Framing.I2C)
+                        if (m_commCfg.Framing == SeaMacDevice.Framing.Byte ||
+                            m_commCfg.Framing == SeaMacDevice.Framing.BitOrientedUnFramed ||
+                            m_commCfg.Framing == SeaMacDevice.Framing.Sdlc ||
+                            m_commCfg.Framing == SeaMacDevice.Framing.RxOnly)
                         {
                             m_comboBoxCrcPoly.Items.Add(SeaMacDevice.Crc.None);
                             m_comboBoxCrcPoly.Items.Add(SeaMacDevice.Crc.CRC16);
@@ -715,9 +707,9 @@ namespace SeaMacConfig
                     // its text parsed back to the enum.
                     SeaMacDevice.ClockEncodingMethod encoding =
                         (SeaMacDevice.ClockEncodingMethod)Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), m_comboBoxClockEncoding.SelectedItem.ToString());
-                    // Only NotConfigurable10 lets the user pick a receive source. Any other
+                    // Only Direct lets the user pick a receive source. Any other
                     // encoding offers Both alone and selects it.
-                    if (encoding == SeaMacDevice.ClockEncodingMethod.NotConfigurable10)
+                    if (encoding == SeaMacDevice.ClockEncodingMethod.Direct)
                     {                        
                         m_comboBoxRxTimingSrc.Items.Add(SeaMacDevice.TimingSource.External1x);
                         m_comboBoxRxTimingSrc.Items.Add(SeaMacDevice.TimingSource.External16x);
@@ -762,7 +754,7 @@ namespace SeaMacConfig
                     SeaMacDevice.ClockEncodingMethod encoding =
                         (SeaMacDevice.ClockEncodingMethod)Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), m_comboBoxClockEncoding.SelectedItem.ToString());
                     
-                    if (encoding == SeaMacDevice.ClockEncodingMethod.NotConfigurable10)
+                    if (encoding == SeaMacDevice.ClockEncodingMethod.Direct)
                     {                        
                         if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == 
                             SeaMacDevice.TimingSource.External1x || 
@@ -865,8 +857,8 @@ namespace SeaMacConfig
                 if (m_formDeviceSelection.PortNumber >= 0)
                 {
                     m_device = new SeaMacDevice(m_formDeviceSelection.DeviceInfo, 
-                                                FileAccess.READWRITE, 
-                                                CreationDisposition.OPEN_EXISTING);
+                                                FileAccess.Generic, 
+                                                CreationDisposition.OpenExisting);
                 }
                 else
                 {

@@ -274,12 +274,12 @@ namespace SeaMacConfig
                         if (encoding == SeaMacDevice.ClockEncodingMethod.Direct)
                         {
                             // User choosing Rset first
-                            if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.RxclkPin)
+                            if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.External1x)
                             {
                                 // With both clocks taken from pins, the device receives Tset. The
                                 // bit rate and BRG source do not apply, so they are cleared and
                                 // disabled.
-                                if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.TxclkPin)
+                                if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.External1x)
                                 {
                                     m_comboBoxTsetDirection.SelectedItem = Resources.Input;
                                     m_textBoxBitRate.ResetText();
@@ -303,7 +303,7 @@ namespace SeaMacConfig
                             }
 
                             // Rset is Internal Brg
-                            else if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Brg)
+                            else if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Internal)
                             {
                                 m_textBoxBitRate.Text = m_commCfg.BitRate.ToString();
                                 m_textBoxBitRate.Enabled = true;
@@ -315,7 +315,7 @@ namespace SeaMacConfig
                             // User choosing Tset first
                             // User selecting external Tset with internal Rset is not possible
                             // All other combinations already handled
-                            else if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.RxclkPin)
+                            else if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.External1x)
                             {
                                 // Tset taken from the Rx clock pin means there is no internal
                                 // clock to configure.
@@ -345,7 +345,7 @@ namespace SeaMacConfig
                             m_comboBoxDpllSrc.Enabled = true;
 
                             // NRZI can support internal Tset, put device as driving the bus with its internal clock
-                            if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Brg)
+                            if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Internal)
                             {
                                 m_comboBoxTsetDirection.SelectedItem = Resources.Output;
                                 m_textBoxBitRate.Text = m_commCfg.BitRate.ToString();
@@ -478,7 +478,7 @@ namespace SeaMacConfig
                         m_commCfg.DpllBaseFromRset = true;
                         // The Tx source combo must have a selection here, since unboxing a null
                         // item throws.
-                        if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Brg)
+                        if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Internal)
                         {
                             m_comboBoxBrgSrc.SelectedItem = Resources.InternalSource;    // base BRG from internal clock
                         }
@@ -581,8 +581,7 @@ namespace SeaMacConfig
         {
             if (m_comboBoxPreTxDelay.SelectedItem != null)
             {
-                // The delay items are parsed as hex, so "10" gives 16, not 10.
-                m_commCfg.PreTxDelayTime = int.Parse(m_comboBoxPreTxDelay.SelectedItem.ToString(), System.Globalization.NumberStyles.HexNumber);
+                m_commCfg.PreTxDelayTime = int.Parse(m_comboBoxPreTxDelay.SelectedItem.ToString());
                 if (m_commCfg.PreTxDelayTime > 0)    // enable autoRTS, which is what SDLC's Pre-tx delay does
                 {
                     // Changing Checked fires m_checkBoxAutoRts_CheckedChanged, which updates the
@@ -608,7 +607,7 @@ namespace SeaMacConfig
         {
             if (m_comboBoxPostTxDelay.SelectedItem != null)
             {
-                m_commCfg.PostTxDelayTime = int.Parse(m_comboBoxPostTxDelay.SelectedItem.ToString(), System.Globalization.NumberStyles.HexNumber);
+                m_commCfg.PostTxDelayTime = int.Parse(m_comboBoxPostTxDelay.SelectedItem.ToString());
                 if (m_commCfg.PostTxDelayTime > 0)    // enable autoRTS, which is what SDLC's post-tx delay does
                 {
                     m_checkBoxAutoRts.Checked = true;
@@ -690,7 +689,7 @@ namespace SeaMacConfig
             // preset box is cleared and disabled.
             if (!m_advancedMode && m_commCfg.Framing == SeaMacDevice.Framing.Sdlc)
             {
-                if ((SeaMacDevice.Crc)m_comboBoxCrcPoly.SelectedItem == SeaMacDevice.Crc.Crc32)
+                if ((SeaMacDevice.Crc)m_comboBoxCrcPoly.SelectedItem == SeaMacDevice.Crc.CRC32)
                 {
                     m_comboBoxCrcPreset.ResetText();
                     m_comboBoxCrcPreset.SelectedItem = null;

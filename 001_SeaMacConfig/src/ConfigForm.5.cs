@@ -105,7 +105,7 @@ namespace SeaMacConfig
             bool flag10 = this.m_comboBoxPreamblePattern.SelectedItem != null;
             this.PopulatePreamblePatternComboBox();
             this.m_comboBoxPreamblePattern.Enabled = true;
-            this.m_comboBoxPreamblePattern.SelectedItem = flag10 ? (object) this.m_commCfg.PreamblePattern : null;
+            this.m_comboBoxPreamblePattern.SelectedItem = flag10 ? this.m_commCfg.PreamblePattern.ToString() : null;
             bool flag9 = this.m_comboBoxPreambleLength.SelectedItem != null;
             this.PopulatePreambleLengthComboBox();
             this.m_comboBoxPreambleLength.Enabled = true;
@@ -132,7 +132,7 @@ namespace SeaMacConfig
                 }
                 else
                 {
-                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.ASYNC);
+                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.Async);
                 }
                 // Clearing the selection first means assigning the same interface again still
                 // counts as a change, so any handler tied to that change runs again.
@@ -163,11 +163,11 @@ namespace SeaMacConfig
             this.m_textBoxBitRate.Enabled = true;
             this.m_comboBoxBrgSrc.SelectedItem = this.m_commCfg.BrgSourceFromRset ? Resources.ExternalRset : Resources.InternalSource;
             this.m_comboBoxBrgSrc.Enabled = true;
-            // The CRC list is refilled but left disabled, and the polynomial is fixed to CitCrc
+            // The CRC list is refilled but left disabled, and the polynomial is fixed to CCITT
             // whether or not advanced mode is on.
             this.PopulateCrcPolyComboBox();
             this.m_comboBoxCrcPoly.Enabled = false;
-            this.m_commCfg.CrcPolynomial = SeaMacDevice.Crc.CitCrc;
+            this.m_commCfg.CrcPolynomial = SeaMacDevice.Crc.CCITT;
         }
 
         /// <summary>
@@ -256,7 +256,7 @@ namespace SeaMacConfig
                 }
                 else
                 {
-                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.RAW);
+                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.Raw);
                 }
                 this.m_comboBoxElecIntf.SelectedItem = null;
                 this.m_comboBoxElecIntf.SelectedItem = this.m_commCfg.Electrical;
@@ -293,7 +293,7 @@ namespace SeaMacConfig
                 }
                 else
                 {
-                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.EXT_SYNCED);
+                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.ExternalSync);
                 }
                 this.m_comboBoxElecIntf.SelectedItem = null;
                 this.m_comboBoxElecIntf.SelectedItem = this.m_commCfg.Electrical;
@@ -328,7 +328,7 @@ namespace SeaMacConfig
                 }
                 else
                 {
-                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.SDLC);
+                    this.m_commCfg = this.m_device.GetDefaultsForFramingType(SeaMacDevice.Framing.Sdlc);
                 }
                 this.m_comboBoxElecIntf.SelectedItem = null;
                 this.m_comboBoxElecIntf.SelectedItem = this.m_commCfg.Electrical;
@@ -370,12 +370,11 @@ namespace SeaMacConfig
             this.m_comboBoxIntLoopback.Enabled = true;
             // The preamble length field is filled and enabled only for these two device types. The
             // pattern list below is filled for every device but is not enabled here.
-            if ((this.m_device.DeviceType == DeviceDescInfo.DeviceType.SeaDev) || (this.m_device.DeviceType == DeviceDescInfo.DeviceType.FalconDev))
+            if ((this.m_device.DeviceType == SeaMacDevice.DeviceSubtype.Subtype5104) || (this.m_device.DeviceType == SeaMacDevice.DeviceSubtype.Subtype3514))
             {
                 this.PopulatePreambleLengthComboBox();
-                // The length is chosen by index, so the list order must match the numbering of the
-                // PreambleLength values.
-                this.m_comboBoxPreambleLength.SelectedIndex = (int)this.m_commCfg.PreambleLength;
+                // The list holds the lengths as text, so the stored length is selected by its text.
+                this.m_comboBoxPreambleLength.SelectedItem = this.m_commCfg.PreambleLength.ToString();
                 this.m_comboBoxPreambleLength.Enabled = true;
             }
             this.PopulatePreamblePatternComboBox();
@@ -644,10 +643,10 @@ namespace SeaMacConfig
             // Clock encoding, like character size, is matched by its string form, so the list
             // items must be strings.
             this.m_comboBoxClockEncoding.SelectedItem = flag3 ? this.m_commCfg.ClockEncoding.ToString() : null;
-            this.m_comboBoxPreTxDelay.SelectedItem = flag4 ? (object) this.m_commCfg.PreTxDelayTime : null;
-            this.m_comboBoxPostTxDelay.SelectedItem = flag5 ? (object) this.m_commCfg.PostTxDelayTime : null;
+            this.m_comboBoxPreTxDelay.SelectedItem = flag4 ? this.m_commCfg.PreTxDelayTime.ToString() : null;
+            this.m_comboBoxPostTxDelay.SelectedItem = flag5 ? this.m_commCfg.PostTxDelayTime.ToString() : null;
             this.m_comboBoxParity.SelectedIndex = flag6 ? this.m_commCfg.Parity : -1;
-            this.m_comboBoxCharSize.SelectedItem = flag7 ? (object) this.m_commCfg.CharacterSize : null;
+            this.m_comboBoxCharSize.SelectedItem = flag7 ? this.m_commCfg.CharacterSize.ToString() : null;
             this.m_comboBoxStopBits.SelectedIndex = flag8 ? this.m_commCfg.StopBits : -1;
             if (flag9)
             {
@@ -703,7 +702,7 @@ namespace SeaMacConfig
             }
             this.m_comboBoxIdleMode.SelectedItem = flag16 ? (object) this.m_commCfg.IdleMode : null;
             this.m_comboBoxSdlcAddrMode.SelectedItem = flag17 ? (object) this.m_commCfg.SdlcAddressMode : null;
-            this.m_comboBoxSdlcAddrChar.SelectedItem = flag18 ? this.m_commCfg.SdlcAddress.ToString("X") : null;
+            this.m_comboBoxSdlcAddrChar.SelectedItem = flag18 ? this.m_commCfg.SdlcAddress.ToString("X2") : null;
             if (flag19)
             {
                 if (!this.m_commCfg.DpllBaseFromRset)
@@ -715,9 +714,8 @@ namespace SeaMacConfig
                     this.m_comboBoxDpllSrc.SelectedIndex = 1;
                 }
             }
-            // Sync size is restored as a string here, while the setup methods select it as an int,
-            // so the two only match if the list holds the matching type.
-            this.m_comboBoxSyncChar.SelectedItem = flag20 ? this.m_commCfg.SyncCharacterSize.ToString() : null;
+            // The sync size list holds ints, so the size is restored as an int.
+            this.m_comboBoxSyncChar.SelectedItem = flag20 ? (object) (int) this.m_commCfg.SyncCharacterSize : null;
             if (flag21)
             {
                 if (!this.m_commCfg.SdlcFlagsShareZero)

@@ -34,18 +34,18 @@ namespace SeaMacConfig
                 if (m_device.IsVirtualDevice)
                 {
                     // SeaClusterMAC virtual device
-                    if (m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.Sea_ME_NCT_SEACLUSTERMAC) ||
-                        m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.Sea_Clust_NCT_SEACLUSTERMAC))
+                    if (m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SubtypeSeaClusterMe) ||
+                        m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SubtypeSeaCluster))
                     {
                         // Set the BitRate equal to where the Oscillator divided by the BitRate is an integer
                         Double divideRatio;
-                        // Transparent framing is checked before the clock encoding, so it takes
+                        // Async framing is checked before the clock encoding, so it takes
                         // ratio 16 whatever the encoding is.
-                        if (m_commCfg.Framing == SeaMacDevice.Framing.TransparentAlign)
+                        if (m_commCfg.Framing == SeaMacDevice.Framing.Async)
                         {
                             divideRatio = 16.0;
                         }
-                        else if (m_commCfg.ClockEncoding == SeaMacDevice.ClockEncodingMethod.NRZAlign)
+                        else if (m_commCfg.ClockEncoding == SeaMacDevice.ClockEncodingMethod.Direct)
                         {
                             divideRatio = 1.0;
                         }
@@ -72,11 +72,11 @@ namespace SeaMacConfig
                         Double divideRatio;
                         // The order is the same as in the cluster branch, but this formula uses
                         // different ratios for Biphase and for the default case.
-                        if (m_commCfg.Framing == SeaMacDevice.Framing.TransparentAlign)
+                        if (m_commCfg.Framing == SeaMacDevice.Framing.Async)
                         {
                             divideRatio = 16.0;
                         }
-                        else if (m_commCfg.ClockEncoding == SeaMacDevice.ClockEncodingMethod.NRZAlign)
+                        else if (m_commCfg.ClockEncoding == SeaMacDevice.ClockEncodingMethod.Direct)
                         {
                             divideRatio = 1.0;
                         }
@@ -101,8 +101,8 @@ namespace SeaMacConfig
                 }
 
                 // Warn the user if the BitRate is too big over RS232. (for NON-Seacluster devices only)
-                if (!m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.Sea_ME_NCT_SEACLUSTERMAC) &&
-                    !m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.Sea_Clust_NCT_SEACLUSTERMAC))
+                if (!m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SubtypeSeaClusterMe) &&
+                    !m_device.DeviceType.Equals(SeaMacDevice.DeviceSubtype.SubtypeSeaCluster))
                 {
                     // The warning is shown once each time the rate crosses 70000. Clearing
                     // m_notWarnedBitRate before the answer is checked means a "Yes" is not asked
@@ -156,16 +156,16 @@ namespace SeaMacConfig
 
             // With Rx timing local, Tx timing is forced to local as well. The generator is
             // internal and Tset is an input.
-            if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Local)
+            if ((SeaMacDevice.TimingSource)m_comboBoxRxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Internal)
             {
                 m_comboBoxBrgSrc.SelectedItem = Resources.InternalSource;
                 m_comboBoxTsetDirection.SelectedItem = Resources.Input;
-                m_comboBoxTxTimingSrc.SelectedItem = SeaMacDevice.TimingSource.Local;
+                m_comboBoxTxTimingSrc.SelectedItem = SeaMacDevice.TimingSource.Internal;
                 m_comboBoxTxTimingSrc.Enabled = false;
                 m_textBoxBitRate.Text = m_commCfg.BitRate.ToString();
                 m_textBoxBitRate.Enabled = true;
             }
-            else if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Local)
+            else if ((SeaMacDevice.TimingSource)m_comboBoxTxTimingSrc.SelectedItem == SeaMacDevice.TimingSource.Internal)
             {
                 m_comboBoxBrgSrc.SelectedItem = Resources.InternalSource;
                 m_comboBoxBrgSrc.Enabled = false;

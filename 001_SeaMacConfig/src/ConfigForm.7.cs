@@ -3,9 +3,9 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Schema;
-using SeaMac.SeaMacDevice;
+using static ZentaZo.SeaMacDevice;
 using SeaMacConfig.Properties;
-using FileAPI = SeaMac.FileApi;
+using FileAPI = ZentaZo.FileApi;
 using Microsoft.Win32;
 
 namespace SeaMacConfig
@@ -96,13 +96,13 @@ namespace SeaMacConfig
 
             devConf = docEle.SelectSingleNode("CommunicationConfiguration//PreTxDelayTime");
             if (m_comboBoxPreTxDelay.Items.Count > 0)
-                m_comboBoxPreTxDelay.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value);
+                m_comboBoxPreTxDelay.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value).ToString();
             else
                 m_commCfg.PreTxDelayTime = Convert.ToInt32(devConf.FirstChild.Value);
 
             devConf = docEle.SelectSingleNode("CommunicationConfiguration//PostTxDelayTime");
             if (m_comboBoxPostTxDelay.Items.Count > 0)
-                m_comboBoxPostTxDelay.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value);
+                m_comboBoxPostTxDelay.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value).ToString();
             else
                 m_commCfg.PostTxDelayTime = Convert.ToInt32(devConf.FirstChild.Value);
 
@@ -118,7 +118,7 @@ namespace SeaMacConfig
             // Convert.ToByte throws OverflowException above 255 and FormatException on non-numeric
             // text. The screen path accepts any int but selects nothing if no item matches.
             if (m_comboBoxCharSize.Items.Count > 0)
-                m_comboBoxCharSize.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value);
+                m_comboBoxCharSize.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value).ToString();
             else
                 m_commCfg.CharacterSize = Convert.ToByte(devConf.FirstChild.Value);
 
@@ -246,7 +246,7 @@ namespace SeaMacConfig
 
             devConf = docEle.SelectSingleNode("CommunicationConfiguration//SdlcAddress");
             if (m_comboBoxSdlcAddrChar.Items.Count > 0)
-                m_comboBoxSdlcAddrChar.SelectedItem = int.Parse(devConf.FirstChild.Value, System.Globalization.NumberStyles.HexNumber);
+                m_comboBoxSdlcAddrChar.SelectedItem = int.Parse(devConf.FirstChild.Value, System.Globalization.NumberStyles.HexNumber).ToString("X2");
             else
                 m_commCfg.SdlcAddress = Convert.ToByte(devConf.FirstChild.Value);
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using ZentaZo;
-using SeaMac.FileApi;
+using static ZentaZo.FileApi;
 
 namespace SeaMacConfig
 {
@@ -14,21 +14,17 @@ namespace SeaMacConfig
         private SeaMacDevice.HardwareConfigurationV4 m_hwCfg;
         private Dcb m_dcb;
         private SeaMacDevice.Framing m_prevFraming;
-        private bool m_syncCharTextBoxModified;
-        private bool m_notWarnedBitRate;
         private uint m_prevOscillatorFrequency;
         private uint m_prevBitRate;
         private bool m_defaultFlag;
         private bool m_advancedMode;
-        private bool m_monoSync;
-        private bool m_biSync;
         private DeviceSelectionForm m_formDeviceSelection;
         /// <summary>
         /// Being readonly, this and the title below can be set only in a field initializer or
         /// constructor, so they stay fixed for the form's lifetime.
         /// </summary>
-        private readonly int m_maximumDelayTime;
-        private readonly string m_defaultTitle;
+        private readonly int m_maximumDelayTime = 10000;
+        private readonly string m_defaultTitle = "SeaMAC Configuration Manager";
         private Assembly m_assembly;
     }
 }

@@ -419,9 +419,9 @@ namespace ZentaZo
     internal static extern bool DeviceIoControl(
       SafeFileHandle hDevice,
       UInt32 dwIoControlCode,
-      [MarshalAs(UnmanagedType.Struct)] ref ValneNia.ComConfigV4 inBuffer,
+      [MarshalAs(UnmanagedType.Struct)] ref SeaMacDevice.ComConfigV4 inBuffer,
       Int32 nInBufferSize,
-      [MarshalAs(UnmanagedType.Struct)] ref ValneNia.ComConfigV4 outBuffer,
+      [MarshalAs(UnmanagedType.Struct)] ref SeaMacDevice.ComConfigV4 outBuffer,
       Int32 nOutBufferSize,
       ref Int32 pBytesReturned,
       IntPtr lpOverlapped);
@@ -431,9 +431,9 @@ namespace ZentaZo
     internal static extern bool DeviceIoControl(
       SafeFileHandle hDevice,
       UInt32 dwIoControlCode,
-      [MarshalAs(UnmanagedType.Struct)] ref ValneNia.HardwareConfigurationV4 inBuffer,
+      [MarshalAs(UnmanagedType.Struct)] ref SeaMacDevice.HardwareConfigurationV4 inBuffer,
       Int32 nInBufferSize,
-      [MarshalAs(UnmanagedType.Struct)] ref ValneNia.HardwareConfigurationV4 outBuffer,
+      [MarshalAs(UnmanagedType.Struct)] ref SeaMacDevice.HardwareConfigurationV4 outBuffer,
       Int32 nOutBufferSize,
       ref Int32 pBytesReturned,
       IntPtr lpOverlapped);

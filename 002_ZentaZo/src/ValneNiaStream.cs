@@ -10,7 +10,7 @@ namespace ZentaZo
   /// </summary>
   public class ValneNiaStream : Stream
   {
-    public ValneNiaStream(ValneNia device)
+    public ValneNiaStream(SeaMacDevice device)
     {
       m_device = device;
     }
@@ -133,6 +133,6 @@ namespace ZentaZo
       }
     }
 
-    private readonly ValneNia m_device;
+    private readonly SeaMacDevice m_device;
   }
 }

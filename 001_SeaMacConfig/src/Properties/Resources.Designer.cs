@@ -85,7 +85,7 @@ namespace SeaMacConfig.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Disable Advanced.
+        ///   Looks up a localized string similar to Disable &amp;Advanced Mode.
         /// </summary>
         internal static string DisableAdvanced {
             get {
@@ -94,7 +94,7 @@ namespace SeaMacConfig.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Enable Advanced.
+        ///   Looks up a localized string similar to Enable &amp;Advanced Mode.
         /// </summary>
         internal static string EnableAdvanced {
             get {
@@ -175,7 +175,7 @@ namespace SeaMacConfig.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Monosync (Transparent).
+        ///   Looks up a localized string similar to Monosync.
         /// </summary>
         internal static string Monosync {
             get {
@@ -229,7 +229,7 @@ namespace SeaMacConfig.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to 1 1/2.
+        ///   Looks up a localized string similar to 1.5.
         /// </summary>
         internal static string OnePointFive {
             get {
@@ -292,7 +292,7 @@ namespace SeaMacConfig.Properties
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Virtual.
+        ///   Looks up a localized string similar to (Virtual).
         /// </summary>
         internal static string Virtual {
             get {
