@@ -72,8 +72,9 @@ internal sealed class Ui : IDisposable
     public static void ChooseFile(Form dialog, string fileName)
     {
         List<Control> controls = All(dialog).ToList();
-        controls.OfType<ComboBox>().First(c => c.Name == "fileNameComboBox" || c.Parent is Form).Text = fileName;
-        controls.OfType<Button>().First(b => b.Text == "&Save" || b.Text == "&Open").PerformClick();
+        Label label = controls.OfType<Label>().First(l => l.Text == "File name:");
+        controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = fileName;
+        controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
     }
 
     public static object Get(object owner, string name)
