@@ -286,9 +286,9 @@ namespace SeaMacConfig
             if (m_comboBoxFraming.SelectedItem != null)
             {
                 m_comboBoxCharSize.Items.Clear();
-                // In basic Byte framing (Monosync and Bisync too) the sizes depend on parity: None gives 6 or 8, while
-                // any other parity or no selection gives 5 or 7. The list reflects parity only as
-                // it is selected when this runs.
+                // In basic Byte framing (Monosync and Bisync too) the sizes depend on parity: None
+                // gives 6 or 8, while any other parity or no selection gives 5 or 7. The list
+                // reflects parity only as it is selected when this runs.
                 if (m_commCfg.Framing == SeaMacDevice.Framing.Byte && !m_advancedMode)
                 {
                     if (m_comboBoxParity.SelectedItem != null &&
