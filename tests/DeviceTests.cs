@@ -69,11 +69,13 @@ public class DeviceTests : IDisposable
             Assert.Equal(new[] { "SeaMAC1 (5104)", "SeaMAC2 (3612)", NoDevice }, listed);
             Assert.Equal("SeaMAC Configuration Manager - SeaMAC1 (5104)", ui.Form.Text);
             Assert.Equal("5104", ui.Get<TextBox>("m_comboBoxDeviceSubtype").Text);
-            Assert.Equal("0", ui.Get<TextBox>("m_textBoxCommConfig").Text);
+            Assert.Equal("4", ui.Get<TextBox>("m_textBoxCommConfig").Text);
+            Assert.Equal("14745600", ui.Get<TextBox>("m_textBoxOscFreq").Text);
             Assert.True(ui.Combo("ElecIntf").Enabled);
             Assert.True(ui.Combo("ClockEncoding").Enabled);
             Assert.Empty(ui.Unanswered);
         }
+        Assert.Equal(SeaMacDevice.Framing.Async, Open("SeaMAC1").CommunicationConfiguration.Framing);
         Assert.Throws<IOException>(() => Open("SeaMAC3"));
         Environment.SetEnvironmentVariable("SEAMAC_DEVICES", null);
         Assert.Empty(SeaMacDevice.GetAvailableDevices());

@@ -6,7 +6,8 @@
  * Devices are folders under $SEAMAC_DEVICES: SeaMAC1 holding a text file "subtype" with the hex
  * subtype (e.g. 5104) is the device \\.\SeaMAC1. Its files:
  *   config  the communication configuration (DeviceIoControl get and set)
- *   flash   the configuration saved to flash (read when there is no config)
+ *   flash   the configuration saved to flash (read when there is no config; with neither, a new
+ *           device reads as its factory configuration)
  *   dcb     the device control block (GetCommState, SetCommState)
  *   line    a looped line: WriteFile appends to it, ReadFile takes from its front
  * A failed call sets the last error through errno, which Mono reads for SetLastError imports.
@@ -31,6 +32,35 @@
 
 /* FileApi.Dcb as marshalled: six 32-bit words, three bytes, five one-byte chars, a 32-bit word */
 #define DCB_SIZE 36
+
+/* SeaMacDevice.ComConfigV4 as marshalled, 140 bytes: enums, Booleans and 32-bit integers take
+ * 4 bytes each, and a byte is padded to the next 4-byte field, as C lays it out too. */
+struct com_config_v4
+{
+    uint32_t configVersion, electrical, framing;
+    int32_t preTxDelayTime, postTxDelayTime;
+    uint8_t characterSize, stopBits, parity;
+    uint32_t loopback, echo, mergeFrames, rsetSource, tsetSource, tsetFromHere, bitRate, oscillator,
+        brgSourceFromRset, crcPolynomial, crcPresetOnes, idleMode, clockEncoding, sdlcAddressMode;
+    uint8_t sdlcAddress;
+    uint32_t dpllBaseFromRset, sdlcAutoRetransmit;
+    uint8_t syncCharacterSize;
+    uint32_t sdlcFlagsShareZero;
+    uint8_t preambleLength;
+    uint32_t preamblePattern, syncCharacter, dirCon, characterSyncControl, characterSyncMaxLength,
+        rxTrigger, txTrigger, tset485Ctrl, configuration9038;
+};
+
+/* What a new device's flash holds: the configuration that SeaMacDevice.RestoreFactoryDefaults
+ * saves (version 4, RS232, Async, 9600 bit/s from 14745600 Hz, 8 bits, no parity, one stop bit,
+ * Rx External16x, Tx Internal, CRC CCITT, MarkIdle, sync character 7E, SDLC address FF, NoCheck);
+ * the rest is zero. */
+static const struct com_config_v4 factory_configuration =
+{
+    .configVersion = 4, .electrical = 1, .framing = 1, .characterSize = 8, .rsetSource = 2,
+    .tsetSource = 3, .bitRate = 9600, .oscillator = 14745600, .crcPolynomial = 2, .idleMode = 2,
+    .sdlcAddressMode = 1, .sdlcAddress = 0xFF, .syncCharacter = 0x7E
+};
 
 /* Reads up to size bytes of the device's file into buffer and zeroes the rest; -1 if absent. */
 static ssize_t read_file(int device, const char *name, void *buffer, size_t size)
@@ -109,10 +139,11 @@ int DeviceIoControl(intptr_t device, uint32_t controlCode, const void *inBuffer,
     switch (controlCode)
     {
     case IOCTL_GET_CONFIGURATION:
-        /* A blank device, with neither file, reads as zeros. */
-        if (read_file((int)device, "config", outBuffer, outBufferSize) < 0)
+        if (read_file((int)device, "config", outBuffer, outBufferSize) < 0 &&
+            read_file((int)device, "flash", outBuffer, outBufferSize) < 0)
         {
-            read_file((int)device, "flash", outBuffer, outBufferSize);
+            memcpy(outBuffer, &factory_configuration,
+                outBufferSize < (int32_t)sizeof factory_configuration ? outBufferSize : sizeof factory_configuration);
         }
         *bytesReturned = outBufferSize;
         return 1;
