@@ -73,6 +73,12 @@ public class DeviceTests : IDisposable
             Assert.Equal("14745600", ui.Get<TextBox>("m_textBoxOscFreq").Text);
             Assert.True(ui.Combo("ElecIntf").Enabled);
             Assert.True(ui.Combo("ClockEncoding").Enabled);
+            // Advanced mode on and off before any framing is chosen leaves the form in use.
+            ui.Click("EnableAdvancedMode");
+            ui.Click("EnableAdvancedMode");
+            Assert.True(ui.Form.Visible);
+            ui.Select("Framing", "Async");
+            Assert.Equal("9600", ui.Get<TextBox>("m_textBoxBitRate").Text);
             Assert.Empty(ui.Unanswered);
         }
         Assert.Equal(SeaMacDevice.Framing.Async, Open("SeaMAC1").CommunicationConfiguration.Framing);
