@@ -910,7 +910,8 @@ namespace SeaMacConfig
             if (m_textBoxSyncChar.Text != "")
             {
                 // The flag keeps the warning from repeating on every keystroke, and it is cleared
-                // only when the box passes validation. With no framing selected there is no warning.
+                // only when the box passes validation. With no framing selected there is no
+                // warning.
                 if(!m_syncCharTextBoxModified && m_comboBoxFraming.SelectedItem != null &&
                    (m_comboBoxFraming.SelectedItem.ToString() == Resources.Monosync &&
                    uint.Parse(m_textBoxSyncChar.Text, NumberStyles.HexNumber) > 255))
