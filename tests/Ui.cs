@@ -135,17 +135,28 @@ internal sealed class Ui : IDisposable
         }
     }
 
+    /// <summary>Forgets an answered window when it is hidden, so that it is answered when shown again.</summary>
+    private void OnAnsweredHidden(object sender, EventArgs e)
+    {
+        if (!((Form)sender).Visible)
+        {
+            m_answered.Remove((Form)sender);
+        }
+    }
+
     private void OnTick(object sender, EventArgs e)
     {
-        // A window is answered once each time it is shown, and again only if it stays open
-        // after its answer (its DialogResult is then reset).
-        m_answered.RemoveWhere(f => !f.Visible);
+        // A window is answered once each time it is shown (OnAnsweredHidden forgets it as soon as
+        // it is hidden), and again only if it stays open after its answer (its DialogResult is
+        // then reset).
         Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && !m_answered.Contains(f));
         if (top == null)
         {
             return;
         }
         m_answered.Add(top);
+        top.VisibleChanged -= OnAnsweredHidden;
+        top.VisibleChanged += OnAnsweredHidden;
         FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
         string message = top.Text + ": " + (text != null ? text.GetValue(top) : top.GetType().Name);
         if (m_answers.Count == 0)
