@@ -93,8 +93,12 @@ public class ConfigFormTests
             ui.Answer(DialogResult.OK);
             bitRate.Text = "fast";
             Ui.Pump();
+            ui.Answer(DialogResult.OK);
+            bitRate.Text = "-5";
+            Ui.Pump();
             Assert.Equal(new[] { "Warning: Changing the DPLL source from one to the otherincorrectly could result in faulty behavior. Only change if inside knowledge iscorrect.",
-                "Error...: Error: Input string was not in a correct format." }, ui.Messages.Skip(1));
+                "Error...: Error: Input string was not in a correct format.",
+                "Error...: Error: Value was either too large or too small for a UInt32." }, ui.Messages.Skip(1));
             Assert.Equal(9600u, ui.Get<SeaMacDevice.ComConfigV4>("m_commCfg").BitRate);
             Assert.Empty(ui.Unanswered);
         }
@@ -128,6 +132,9 @@ public class ConfigFormTests
             Ui.Pump();
             Assert.Equal("Warning: Please make sure sync character falls between 0 and 255.", ui.Messages.Last());
             Assert.Equal("16", ui.Get<TextBox>("m_textBoxSyncChar").Text);
+            // Text that is not hex leaves the stored sync character as it was.
+            ui.Get<TextBox>("m_textBoxSyncChar").Text = "G";
+            Assert.Equal(0x16u, ui.Get<SeaMacDevice.ComConfigV4>("m_commCfg").SyncCharacter);
             Assert.Empty(ui.Unanswered);
         }
     }
@@ -138,9 +145,17 @@ public class ConfigFormTests
         using (Ui ui = StartVirtual())
         {
             ui.Select("Framing", "Sdlc");
+            SeaMacDevice device = ui.Get<SeaMacDevice>("m_device");
+            // An external Rx source leaves the Tx source to choose: with it empty, nothing is written.
+            ui.Select("RxTimingSrc", "External1x");
+            ui.Answer(DialogResult.OK);
+            ui.Get<Button>("m_buttonSetConfig").PerformClick();
+            Ui.Pump();
+            Assert.Equal(SeaMacDevice.Framing.Async, device.CommunicationConfiguration.Framing);
+
+            ui.Select("TxTimingSrc", "Internal");
             ui.Select("PreTxDelay", "10");
             ui.Get<Button>("m_buttonSetConfig").PerformClick();
-            SeaMacDevice device = ui.Get<SeaMacDevice>("m_device");
             Assert.Equal(10, device.CommunicationConfiguration.PreTxDelayTime);
             Assert.Equal(SeaMacDevice.Framing.Sdlc, device.CommunicationConfiguration.Framing);
             Assert.Equal(9600u, device.Dcb.BaudRate);

@@ -256,7 +256,8 @@ namespace SeaMacConfig
         /// <summary>
         /// Data entry validation for all required fields that do not use event handlers.
         /// </summary>
-        private void ValidateForm()
+        /// <returns>False if a required field is empty.</returns>
+        private bool ValidateForm()
         {
             // Required ComboBox fields
             foreach (Control control in Controls)
@@ -271,10 +272,11 @@ namespace SeaMacConfig
                     {
                         MessageBox.Show(Resources.ValidationError);
                         comboBox.Focus();
-                        break;
+                        return false;
                     }
                 }
             }
+            return true;
         }
 
         /// <summary>
@@ -812,10 +814,14 @@ namespace SeaMacConfig
         private void setConfigButton_Click(object sender, EventArgs e)
         {                        
             // ValidateChildren runs the controls' validation handlers first, which can clear the
-            // sync character warning flag. After writing, the configuration is read back so the
-            // form shows what the device holds rather than what was typed.
+            // sync character warning flag. A required field left empty stops here, before anything
+            // is written. After writing, the configuration is read back so the form shows what the
+            // device holds rather than what was typed.
             ValidateChildren();
-            ValidateForm();
+            if (!ValidateForm())
+            {
+                return;
+            }
             SetConfig();
             GetConfig();
             RefreshSettings();
@@ -906,15 +912,17 @@ namespace SeaMacConfig
         /// <param name="e"></param> 
         private void m_textBoxSyncChar_TextChanged(object sender, EventArgs e)
         {
-            // Empty text is ignored, so m_commCfg keeps its previous sync character.
-            if (m_textBoxSyncChar.Text != "")
+            // Empty text, or text that is not a hex number, is ignored, so m_commCfg keeps its
+            // previous sync character.
+            uint syncCharacter;
+            if (uint.TryParse(m_textBoxSyncChar.Text, NumberStyles.HexNumber, null, out syncCharacter))
             {
                 // The flag keeps the warning from repeating on every keystroke, and it is cleared
                 // only when the box passes validation. With no framing selected there is no
                 // warning.
                 if(!m_syncCharTextBoxModified && m_comboBoxFraming.SelectedItem != null &&
                    (m_comboBoxFraming.SelectedItem.ToString() == Resources.Monosync &&
-                   uint.Parse(m_textBoxSyncChar.Text, NumberStyles.HexNumber) > 255))
+                   syncCharacter > 255))
                 {
                     DialogResult result = MessageBox.Show(Resources.SyncCharWarning,
                                            Resources.Warning,

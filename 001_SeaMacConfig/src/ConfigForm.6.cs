@@ -12,8 +12,8 @@ namespace SeaMacConfig
         /// <summary>
         /// Checks the typed bit rate, snaps it to a rate the clock can make for virtual devices,
         /// and may ask the user before a high rate is kept. The argument is never read; the text
-        /// box is parsed instead. An empty box changes nothing. On a parse error the stored rate is
-        /// left as it was.
+        /// box is parsed instead. An empty box changes nothing. On a parse error, or a rate that is
+        /// negative or too large, the stored rate is left as it was.
         /// </summary>
         private void ValidateBitRate(String bitRateString)
         {
@@ -61,8 +61,7 @@ namespace SeaMacConfig
                         // The rate is set so that Osc / (rate * ratio) is a whole divisor.
                         // Example: Osc 14745600, ratio 16 and 10000 typed give 92.16, which rounds
                         // to 92, so the rate is 14745600 / 16 / 92, about 10017.4. A quotient that
-                        // rounds to 0 makes the rate Infinity, and Convert.ToUInt32 then throws
-                        // further down.
+                        // rounds to 0 makes the rate Infinity, which is refused further down.
                         double quotient = Convert.ToDouble(m_commCfg.Oscillator) / (userBitRate * divideRatio);
                         userBitRate = (Convert.ToDouble(m_commCfg.Oscillator) / divideRatio) / Math.Round(quotient);
                     }
@@ -106,7 +105,7 @@ namespace SeaMacConfig
                 {
                     // The warning is shown once each time the rate crosses 70000. Clearing
                     // m_notWarnedBitRate before the answer is checked means a "Yes" is not asked
-                    // again while the rate stays high.
+                    // again while the rate stays high; a "No" arms it again.
                     if (m_notWarnedBitRate && userBitRate >= 70000)
                     {
                         
@@ -119,6 +118,7 @@ namespace SeaMacConfig
                             m_commCfg.BitRate = m_prevBitRate;
                             m_dcb.BaudRate = m_prevBitRate;
                             m_textBoxBitRate.Text = m_prevBitRate.ToString();
+                            m_notWarnedBitRate = true;
                             return;
                         }
                     }
@@ -132,7 +132,15 @@ namespace SeaMacConfig
                 }
 
                 // Round down to allowable value. (for ALL devices)
-                m_commCfg.BitRate = Convert.ToUInt32(Math.Floor(userBitRate));
+                try
+                {
+                    m_commCfg.BitRate = Convert.ToUInt32(Math.Floor(userBitRate));
+                }
+                catch (OverflowException err)
+                {
+                    MessageBox.Show(String.Format("Error: {0}", err.Message), "Error...", MessageBoxButtons.OK);
+                    return;
+                }
                 // m_prevBitRate is only updated here, after the rate has been accepted, so a later
                 // "No" restores the last accepted value.
                 m_prevBitRate = m_commCfg.BitRate;

@@ -29,6 +29,7 @@ namespace SeaMacConfig
 
             //Initialize schema with its reader
             XmlSchema schema = XmlSchema.Read(stream, ConfigXmlValidationEventHandler);
+            stream.Close();
 
             //Initialize XML document
             XmlDocument xmlDoc = new XmlDocument();
@@ -248,7 +249,7 @@ namespace SeaMacConfig
             if (m_comboBoxSdlcAddrChar.Items.Count > 0)
                 m_comboBoxSdlcAddrChar.SelectedItem = int.Parse(devConf.FirstChild.Value, System.Globalization.NumberStyles.HexNumber).ToString("X2");
             else
-                m_commCfg.SdlcAddress = Convert.ToByte(devConf.FirstChild.Value);
+                m_commCfg.SdlcAddress = byte.Parse(devConf.FirstChild.Value, System.Globalization.NumberStyles.HexNumber);
 
             devConf = docEle.SelectSingleNode("CommunicationConfiguration//DpllBaseFromRset");
             if (m_comboBoxDpllSrc.Items.Count > 0)
