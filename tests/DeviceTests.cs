@@ -120,6 +120,12 @@ public class DeviceTests : IDisposable
     [Fact]
     public void AutoRtsOnX21SetsTheDcbsRtsControl()
     {
+        // The driver's DCB as Win32 lays it out: 28 bytes, ByteSize and Parity at offsets 18 and 19.
+        byte[] dcb = new byte[28];
+        dcb[0] = 28;
+        dcb[18] = 8;
+        dcb[19] = 2;
+        File.WriteAllBytes(DeviceFile("dcb"), dcb);
         using (Ui ui = StartSdlcWithDefaults())
         {
             ui.Select("ElecIntf", "X21");
@@ -130,6 +136,8 @@ public class DeviceTests : IDisposable
             Assert.Empty(ui.Unanswered);
         }
         Assert.Equal(3, Open("SeaMAC1").Dcb.RtsControl);
+        Assert.Equal(8, Open("SeaMAC1").Dcb.ByteSize);
+        Assert.Equal(new byte[] { 28, 8, 2 }, File.ReadAllBytes(DeviceFile("dcb")).Where((b, i) => i == 0 || i == 18 || i == 19));
         Assert.Equal(SeaMacDevice.Electrical.X21, Open("SeaMAC1").CommunicationConfiguration.Electrical);
     }
 
@@ -188,5 +196,13 @@ public class DeviceTests : IDisposable
             Assert.Equal("Wrote: 53-65-61-4D-41-43\nRead:  53-65-61-4D-41-43\n", output);
         }
         Assert.Equal(0, new FileInfo(DeviceFile("line")).Length);
+
+        // A writer over the stream flushes it when it is disposed.
+        ValneNiaStream stream = new ValneNiaStream(Open("SeaMAC1"));
+        using (StreamWriter writer = new StreamWriter(stream))
+        {
+            writer.Write("SeaMAC");
+        }
+        Assert.Equal("SeaMAC", File.ReadAllText(DeviceFile("line")));
     }
 }

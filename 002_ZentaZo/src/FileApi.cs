@@ -26,10 +26,10 @@ namespace ZentaZo
       /// </summary>
       private BitVector32 m_flags;
 
-      private UInt32 m_wReserved;
+      private UInt16 m_wReserved;
 
-      private UInt32 m_xOnLim;
-      private UInt32 m_xOffLim;
+      private UInt16 m_xOnLim;
+      private UInt16 m_xOffLim;
 
       private Byte m_byteSize;
       private Byte m_parity;
@@ -40,7 +40,7 @@ namespace ZentaZo
       private Char m_errorChar;
       private Char m_eofChar;
       private Char m_evtChar;
-      private UInt32 m_wReserved1;
+      private UInt16 m_wReserved1;
 
       /// <summary>
       /// Masks and sections are built in two separate chains that must describe the same bit

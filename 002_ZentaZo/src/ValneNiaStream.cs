@@ -40,12 +40,10 @@ namespace ZentaZo
     }
 
     /// <summary>
-    /// Writes are not buffered here, yet any caller or wrapper that calls Flush gets
-    /// NotSupportedException.
+    /// Writes are not buffered here, so there is nothing to flush.
     /// </summary>
     public override void Flush()
     {
-      throw new NotSupportedException();
     }
 
     public override long Seek(long offset, SeekOrigin origin)

@@ -30,8 +30,9 @@
 #define ERROR_FILE_NOT_FOUND 2
 #define INVALID_HANDLE_VALUE ((intptr_t)-1)
 
-/* FileApi.Dcb as marshalled: six 32-bit words, three bytes, five one-byte chars, a 32-bit word */
-#define DCB_SIZE 36
+/* FileApi.Dcb as marshalled, the Win32 DCB: three 32-bit words, three 16-bit words, three bytes,
+ * five one-byte chars, a 16-bit word */
+#define DCB_SIZE 28
 
 /* SeaMacDevice.ComConfigV4 as marshalled, 140 bytes: enums, Booleans and 32-bit integers take
  * 4 bytes each, and a byte is padded to the next 4-byte field, as C lays it out too. */
