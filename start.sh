@@ -9,5 +9,5 @@ if [ -z "${SEAMAC_DEVICES:-}" ]; then
   mkdir -p "$SEAMAC_DEVICES/SeaMAC1"
   [ -f "$SEAMAC_DEVICES/SeaMAC1/subtype" ] || echo 5104 > "$SEAMAC_DEVICES/SeaMAC1/subtype"
 fi
-dotnet build -v q 001_SeaMacConfig/SeaMacConfig.csproj
-exec mono 001_SeaMacConfig/bin/Debug/net48/SeaMacConfig.exe
+dotnet build -v q SeaMacConfig/SeaMacConfig.csproj
+exec mono SeaMacConfig/bin/Debug/net48/SeaMacConfig.exe
