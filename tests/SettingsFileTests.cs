@@ -123,7 +123,7 @@ public class SettingsFileTests : IDisposable
             ui.Start(NoDevice, "5104 (Z16C32)");
             Import(ui, fileName);
             Assert.Equal("Monosync", ui.Combo("Framing").Text);
-            Assert.Equal("8", ui.Combo("SyncChar").Text);
+            Assert.Equal("8", ui.Combo("SyncCharSize").Text);
             Assert.Empty(ui.Unanswered);
         }
     }

@@ -60,14 +60,14 @@ namespace SeaMacConfig
             this.PopulateCrcPolyComboBox();
             this.m_comboBoxCrcPoly.Enabled = true;
             this.m_comboBoxCrcPoly.SelectedItem = flag4 ? (object) this.m_commCfg.CrcPolynomial : null;
-            bool flag5 = this.m_comboBoxSyncChar.SelectedItem != null;
+            bool flag5 = this.m_comboBoxSyncCharSize.SelectedItem != null;
             this.PopulateSyncCharSizeComboBox();
-            this.m_comboBoxSyncChar.Enabled = true;
+            this.m_comboBoxSyncCharSize.Enabled = true;
             // The sync size is restored as a boxed int, so SelectedItem only matches if the
             // populated list holds ints rather than strings.
             if (flag5)
             {
-                this.m_comboBoxSyncChar.SelectedItem = Convert.ToInt32(this.m_commCfg.SyncCharacterSize);
+                this.m_comboBoxSyncCharSize.SelectedItem = Convert.ToInt32(this.m_commCfg.SyncCharacterSize);
             }
             this.m_comboBoxStopBits.Enabled = true;
             bool flag6 = this.m_comboBoxCharSize.SelectedItem != null;
@@ -216,21 +216,21 @@ namespace SeaMacConfig
                 this.m_textBoxSyncChar.Focus();
                 this.m_textBoxSyncChar.Text = string.Format("{0:X}", bytes[0]);
                 this.m_buttonSetConfig.Focus();
-                this.m_comboBoxSyncChar.SelectedItem = 8;
-                this.m_comboBoxSyncChar.Enabled = false;
+                this.m_comboBoxSyncCharSize.SelectedItem = 8;
+                this.m_comboBoxSyncCharSize.Enabled = false;
             }
             else if (this.m_biSync)
             {
                 this.m_textBoxSyncChar.Text = this.m_commCfg.SyncCharacter.ToString("X");
-                this.m_comboBoxSyncChar.SelectedItem = 0x10;
-                this.m_comboBoxSyncChar.Enabled = false;
+                this.m_comboBoxSyncCharSize.SelectedItem = 0x10;
+                this.m_comboBoxSyncCharSize.Enabled = false;
             }
             else
             {
                 // Any other character-synchronous framing lets the user choose the sync size.
                 this.m_textBoxSyncChar.Text = this.m_commCfg.SyncCharacter.ToString("X");
-                this.m_comboBoxSyncChar.SelectedItem = (int)this.m_commCfg.SyncCharacterSize;
-                this.m_comboBoxSyncChar.Enabled = true;
+                this.m_comboBoxSyncCharSize.SelectedItem = (int)this.m_commCfg.SyncCharacterSize;
+                this.m_comboBoxSyncCharSize.Enabled = true;
             }
 
             this.m_textBoxSyncChar.Enabled = true;
@@ -272,10 +272,10 @@ namespace SeaMacConfig
             // whatever enabled state it already had.
             if (!this.m_advancedMode)
             {
-                this.m_comboBoxSyncChar.Enabled = false;
+                this.m_comboBoxSyncCharSize.Enabled = false;
             }
             this.PopulateSyncCharSizeComboBox();
-            this.m_comboBoxSyncChar.SelectedItem = 0;
+            this.m_comboBoxSyncCharSize.SelectedItem = 0;
             this.m_commCfg.MergeFrames = true;
         }
 
@@ -306,11 +306,11 @@ namespace SeaMacConfig
                 this.m_textBoxOscFreq.Text = this.m_device.CommunicationConfiguration.Oscillator.ToString();
             }
             this.PopulateSyncCharSizeComboBox();
-            this.m_comboBoxSyncChar.SelectedItem = (int)this.m_commCfg.SyncCharacterSize;
-            this.m_comboBoxSyncChar.Enabled = false;
+            this.m_comboBoxSyncCharSize.SelectedItem = (int)this.m_commCfg.SyncCharacterSize;
+            this.m_comboBoxSyncCharSize.Enabled = false;
             // Setting Text to null after the selection only blanks what is shown in the box;
             // MergeFrames is still turned on below.
-            this.m_comboBoxSyncChar.Text = null;
+            this.m_comboBoxSyncCharSize.Text = null;
             this.m_commCfg.MergeFrames = true;
         }
 
@@ -477,9 +477,9 @@ namespace SeaMacConfig
             this.m_comboBoxPostTxDelay.Enabled = false;
             this.m_textBoxSyncChar.ResetText();
             this.m_textBoxSyncChar.Enabled = false;
-            this.m_comboBoxSyncChar.SelectedItem = null;
-            this.m_comboBoxSyncChar.ResetText();
-            this.m_comboBoxSyncChar.Enabled = false;
+            this.m_comboBoxSyncCharSize.SelectedItem = null;
+            this.m_comboBoxSyncCharSize.ResetText();
+            this.m_comboBoxSyncCharSize.Enabled = false;
             this.m_comboBoxIdleMode.Items.Clear();
             this.m_comboBoxIdleMode.SelectedItem = null;
             this.m_comboBoxIdleMode.ResetText();
@@ -498,16 +498,16 @@ namespace SeaMacConfig
         /// </summary>
         private void UnconfigureForRaw()
         {
-            this.m_comboBoxSyncChar.SelectedItem = null;
-            this.m_comboBoxSyncChar.SelectedIndex = -1;
-            this.m_comboBoxSyncChar.Enabled = false;
+            this.m_comboBoxSyncCharSize.SelectedItem = null;
+            this.m_comboBoxSyncCharSize.SelectedIndex = -1;
+            this.m_comboBoxSyncCharSize.Enabled = false;
         }
 
         private void UnconfigureForExternalSync()
         {
-            this.m_comboBoxSyncChar.SelectedItem = null;
-            this.m_comboBoxSyncChar.SelectedIndex = -1;
-            this.m_comboBoxSyncChar.Enabled = false;
+            this.m_comboBoxSyncCharSize.SelectedItem = null;
+            this.m_comboBoxSyncCharSize.SelectedIndex = -1;
+            this.m_comboBoxSyncCharSize.Enabled = false;
         }
 
         /// <summary>
@@ -620,7 +620,7 @@ namespace SeaMacConfig
             bool flag17 = this.m_comboBoxSdlcAddrMode.SelectedItem != null;
             bool flag18 = this.m_comboBoxSdlcAddrChar.SelectedItem != null;
             bool flag19 = this.m_comboBoxDpllSrc.SelectedIndex != -1;
-            bool flag20 = this.m_comboBoxSyncChar.SelectedItem != null;
+            bool flag20 = this.m_comboBoxSyncCharSize.SelectedItem != null;
             bool flag21 = this.m_comboBoxSdlcShareFlags.SelectedIndex != -1;
             bool flag22 = this.m_comboBoxPreambleLength.SelectedItem != null;
             bool flag23 = this.m_comboBoxPreamblePattern.SelectedItem != null;
@@ -715,7 +715,7 @@ namespace SeaMacConfig
                 }
             }
             // The sync size list holds ints, so the size is restored as an int.
-            this.m_comboBoxSyncChar.SelectedItem = flag20 ? (object) (int) this.m_commCfg.SyncCharacterSize : null;
+            this.m_comboBoxSyncCharSize.SelectedItem = flag20 ? (object) (int) this.m_commCfg.SyncCharacterSize : null;
             if (flag21)
             {
                 if (!this.m_commCfg.SdlcFlagsShareZero)

@@ -38,7 +38,7 @@ namespace SeaMacConfig
         private Label m_labelPreambleLength;
         private GroupBox m_groupBoxOptions;
         private Button m_buttonSetConfig;
-        private ComboBox m_comboBoxSyncChar;
+        private ComboBox m_comboBoxSyncCharSize;
         private ComboBox m_comboBoxStopBits;
         private ComboBox m_comboBoxElecIntf;
         private ComboBox m_comboBoxRxTimingSrc;

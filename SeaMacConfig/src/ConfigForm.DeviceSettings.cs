@@ -117,7 +117,7 @@ namespace SeaMacConfig
             {
                 m_textBoxSyncChar.Enabled = false;
                 m_textBoxBitRate.Enabled = false;
-                m_comboBoxSyncChar.Enabled = false;
+                m_comboBoxSyncCharSize.Enabled = false;
                 m_comboBoxStopBits.Enabled = false;
                 m_comboBoxRxTimingSrc.Enabled = false;
                 m_comboBoxTxTimingSrc.Enabled = false;
@@ -147,8 +147,8 @@ namespace SeaMacConfig
             m_textBoxOscFreq.Text = m_device.CommunicationConfiguration.Oscillator.ToString();
             m_prevOscillatorFrequency = m_device.CommunicationConfiguration.Oscillator;
             m_textBoxBitRate.ResetText();
-            m_comboBoxSyncChar.SelectedItem = null;
-            m_comboBoxSyncChar.ResetText();
+            m_comboBoxSyncCharSize.SelectedItem = null;
+            m_comboBoxSyncCharSize.ResetText();
             m_comboBoxStopBits.SelectedItem = null;
             m_comboBoxStopBits.ResetText();
             m_comboBoxRxTimingSrc.SelectedItem = null;
@@ -227,7 +227,7 @@ namespace SeaMacConfig
                 m_comboBoxCrcPoly.SelectedItem = m_commCfg.CrcPolynomial;
                 // The list holds boxed ints and a ComboBox matches items by Equals, so the size
                 // must be cast to int. A byte value would match no item.
-                m_comboBoxSyncChar.SelectedItem = (int)m_commCfg.SyncCharacterSize;
+                m_comboBoxSyncCharSize.SelectedItem = (int)m_commCfg.SyncCharacterSize;
                 // Relies on the item at index n standing for enum value n. Reordering the stop-bit
                 // items changes what is selected.
                 m_comboBoxStopBits.SelectedIndex = (int)m_commCfg.StopBits;
@@ -322,7 +322,7 @@ namespace SeaMacConfig
         /// </summary>
         private void PopulateSyncCharSizeComboBox()
         {            
-            m_comboBoxSyncChar.Items.Clear();
+            m_comboBoxSyncCharSize.Items.Clear();
             if (!m_advancedMode)
             {
                 // In basic mode size 0 is offered only for these two framings, and it comes first.
@@ -330,20 +330,20 @@ namespace SeaMacConfig
                 if (m_commCfg.Framing == SeaMacDevice.Framing.Raw ||
                     m_commCfg.Framing == SeaMacDevice.Framing.ExternalSync)
                 {
-                    m_comboBoxSyncChar.Items.Add(0);
+                    m_comboBoxSyncCharSize.Items.Add(0);
                 }
-                m_comboBoxSyncChar.Items.Add(16);
-                m_comboBoxSyncChar.Items.Add(12);
-                m_comboBoxSyncChar.Items.Add(8);
-                m_comboBoxSyncChar.Items.Add(6);
+                m_comboBoxSyncCharSize.Items.Add(16);
+                m_comboBoxSyncCharSize.Items.Add(12);
+                m_comboBoxSyncCharSize.Items.Add(8);
+                m_comboBoxSyncCharSize.Items.Add(6);
             }
             else
             {
-                m_comboBoxSyncChar.Items.Add(16);
-                m_comboBoxSyncChar.Items.Add(12);
-                m_comboBoxSyncChar.Items.Add(8);
-                m_comboBoxSyncChar.Items.Add(6);
-                m_comboBoxSyncChar.Items.Add(0);
+                m_comboBoxSyncCharSize.Items.Add(16);
+                m_comboBoxSyncCharSize.Items.Add(12);
+                m_comboBoxSyncCharSize.Items.Add(8);
+                m_comboBoxSyncCharSize.Items.Add(6);
+                m_comboBoxSyncCharSize.Items.Add(0);
             }
         }
 
@@ -964,10 +964,10 @@ namespace SeaMacConfig
         private void syncCharSizeComboBox_SelectedIndexChanged(
             object sender, EventArgs e)
         {
-            if (m_comboBoxSyncChar.SelectedItem != null)
+            if (m_comboBoxSyncCharSize.SelectedItem != null)
             {
                 // Items are boxed ints from 0 to 16, which fit a byte.
-                m_commCfg.SyncCharacterSize = Convert.ToByte(m_comboBoxSyncChar.SelectedItem);
+                m_commCfg.SyncCharacterSize = Convert.ToByte(m_comboBoxSyncCharSize.SelectedItem);
             }
         }
 

@@ -50,7 +50,7 @@ namespace SeaMacConfig
             this.m_checkBoxAutoRts = new System.Windows.Forms.CheckBox();
             this.m_buttonSaveConfig = new System.Windows.Forms.Button();
             this.m_buttonSetConfig = new System.Windows.Forms.Button();
-            this.m_comboBoxSyncChar = new System.Windows.Forms.ComboBox();
+            this.m_comboBoxSyncCharSize = new System.Windows.Forms.ComboBox();
             this.m_comboBoxStopBits = new System.Windows.Forms.ComboBox();
             this.m_comboBoxElecIntf = new System.Windows.Forms.ComboBox();
             this.m_comboBoxRxTimingSrc = new System.Windows.Forms.ComboBox();
@@ -409,14 +409,14 @@ namespace SeaMacConfig
             this.m_buttonSetConfig.UseVisualStyleBackColor = true;
             this.m_buttonSetConfig.Click += new System.EventHandler(this.setConfigButton_Click);
             // 
-            // m_comboBoxSyncChar
+            // m_comboBoxSyncCharSize
             // 
-            this.m_comboBoxSyncChar.FormattingEnabled = true;
-            this.m_comboBoxSyncChar.Location = new System.Drawing.Point(420, 53);
-            this.m_comboBoxSyncChar.Name = "m_comboBoxSyncChar";
-            this.m_comboBoxSyncChar.Size = new System.Drawing.Size(58, 21);
-            this.m_comboBoxSyncChar.TabIndex = 16;
-            this.m_comboBoxSyncChar.SelectedIndexChanged += new System.EventHandler(this.syncCharSizeComboBox_SelectedIndexChanged);
+            this.m_comboBoxSyncCharSize.FormattingEnabled = true;
+            this.m_comboBoxSyncCharSize.Location = new System.Drawing.Point(420, 53);
+            this.m_comboBoxSyncCharSize.Name = "m_comboBoxSyncCharSize";
+            this.m_comboBoxSyncCharSize.Size = new System.Drawing.Size(58, 21);
+            this.m_comboBoxSyncCharSize.TabIndex = 16;
+            this.m_comboBoxSyncCharSize.SelectedIndexChanged += new System.EventHandler(this.syncCharSizeComboBox_SelectedIndexChanged);
             // 
             // m_comboBoxStopBits
             // 
@@ -822,7 +822,7 @@ namespace SeaMacConfig
             this.Controls.Add(this.m_comboBoxRxTimingSrc);
             this.Controls.Add(this.m_comboBoxElecIntf);
             this.Controls.Add(this.m_comboBoxStopBits);
-            this.Controls.Add(this.m_comboBoxSyncChar);
+            this.Controls.Add(this.m_comboBoxSyncCharSize);
             this.Controls.Add(this.m_buttonSetConfig);
             this.Controls.Add(this.m_buttonSaveConfig);
             this.Controls.Add(this.m_groupBoxOptions);

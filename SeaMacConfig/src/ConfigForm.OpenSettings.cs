@@ -274,8 +274,8 @@ namespace SeaMacConfig
                 m_commCfg.SdlcAutoRetransmit = true;
 
             devConf = docEle.SelectSingleNode("CommunicationConfiguration//SyncCharacterSize");
-            if (m_comboBoxSyncChar.Items.Count > 0)
-                m_comboBoxSyncChar.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value);
+            if (m_comboBoxSyncCharSize.Items.Count > 0)
+                m_comboBoxSyncCharSize.SelectedItem = Convert.ToInt32(devConf.FirstChild.Value);
             else
                 m_commCfg.SyncCharacterSize = Convert.ToByte(devConf.FirstChild.Value);
 
