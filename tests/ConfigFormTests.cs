@@ -239,7 +239,7 @@ public class ConfigFormTests
             ui.Answer(dialog => Ui.ChooseDevice(dialog, NoDevice, "SeaCluster (Z85230)"));
             ui.Click("ChangeDevice");
             Assert.Equal("SeaMAC Configuration Manager - Virtual (SeaCluster)", ui.Form.Text);
-            Assert.Equal("5 (Virtual)", ui.Get<TextBox>("m_comboBoxDeviceSubtype").Text);
+            Assert.Equal("5 (Virtual)", ui.Get<TextBox>("m_textBoxDeviceSubtype").Text);
 
             ui.Click("Exit");
             Assert.False(ui.Form.Visible);

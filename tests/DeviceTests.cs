@@ -68,7 +68,7 @@ public class DeviceTests : IDisposable
 
             Assert.Equal(new[] { "SeaMAC1 (5104)", "SeaMAC2 (3612)", NoDevice }, listed);
             Assert.Equal("SeaMAC Configuration Manager - SeaMAC1 (5104)", ui.Form.Text);
-            Assert.Equal("5104", ui.Get<TextBox>("m_comboBoxDeviceSubtype").Text);
+            Assert.Equal("5104", ui.Get<TextBox>("m_textBoxDeviceSubtype").Text);
             Assert.Equal("4", ui.Get<TextBox>("m_textBoxCommConfig").Text);
             Assert.Equal("14745600", ui.Get<TextBox>("m_textBoxOscFreq").Text);
             Assert.True(ui.Combo("ElecIntf").Enabled);
@@ -174,7 +174,7 @@ public class DeviceTests : IDisposable
             ui.Start("SeaMAC1 (5104)");
             ui.Answer(dialog => Ui.ChooseDevice(dialog, "SeaMAC2 (3612)", null));
             ui.Click("ChangeDevice");
-            Assert.Equal("3612", ui.Get<TextBox>("m_comboBoxDeviceSubtype").Text);
+            Assert.Equal("3612", ui.Get<TextBox>("m_textBoxDeviceSubtype").Text);
             Assert.Equal("SeaMAC Configuration Manager - SeaMAC2 (3612)", ui.Form.Text);
             Assert.Empty(ui.Unanswered);
         }

@@ -31,7 +31,7 @@ public class StartTests
                 "Please Select Device...: DeviceSelectionForm" }, ui.Messages);
             Assert.Equal("SeaMAC Configuration Manager - Virtual (5104)", ui.Form.Text);
             Assert.Equal("4", ui.Get<TextBox>("m_textBoxCommConfig").Text);
-            Assert.Equal("5104 (Virtual)", ui.Get<TextBox>("m_comboBoxDeviceSubtype").Text);
+            Assert.Equal("5104 (Virtual)", ui.Get<TextBox>("m_textBoxDeviceSubtype").Text);
             Assert.Equal("14745600", ui.Get<TextBox>("m_textBoxOscFreq").Text);
             Assert.Empty(ui.Unanswered);
         }

@@ -62,7 +62,7 @@ namespace SeaMacConfig
         private ComboBox m_comboBoxPreamblePattern;
         private TextBox m_textBoxOscFreq;
         private TextBox m_textBoxBitRate;
-        private TextBox m_comboBoxDeviceSubtype;
+        private TextBox m_textBoxDeviceSubtype;
         private CheckBox m_checkBoxAutoRts;
         private ComboBox m_comboBoxPreambleLength;
         private MenuStrip menuStrip1;

@@ -85,7 +85,7 @@ namespace SeaMacConfig
                 m_textBoxCommConfig.Text = m_device.CommConfigVersion.ToString();
                 // Shows the device type in hex followed by the virtual label. For example, type 26
                 // gives "1A".
-                m_comboBoxDeviceSubtype.Text = ((int)m_device.DeviceType).ToString("X") + " " + Resources.Virtual;
+                m_textBoxDeviceSubtype.Text = ((int)m_device.DeviceType).ToString("X") + " " + Resources.Virtual;
                 m_comboBoxElecIntf.Enabled = false;
                 m_comboBoxElecIntf.ResetText();
                 m_comboBoxClockEncoding.Enabled = false;
@@ -95,7 +95,7 @@ namespace SeaMacConfig
             {
                 m_textBoxCommConfig.Text = m_commCfg.ConfigVersion.ToString();
                 // The subtype is shown in hex, the same format used for virtual devices.
-                m_comboBoxDeviceSubtype.Text = ((uint)m_hwCfg.DeviceSubtype).ToString("X");
+                m_textBoxDeviceSubtype.Text = ((uint)m_hwCfg.DeviceSubtype).ToString("X");
                 // Clearing the selection clears the text, so the placeholder is set afterwards.
                 m_comboBoxElecIntf.SelectedItem = null;
                 m_comboBoxElecIntf.Text = Resources.Select;

@@ -74,7 +74,7 @@ namespace SeaMacConfig
             this.m_comboBoxPreamblePattern = new System.Windows.Forms.ComboBox();
             this.m_textBoxOscFreq = new System.Windows.Forms.TextBox();
             this.m_textBoxBitRate = new System.Windows.Forms.TextBox();
-            this.m_comboBoxDeviceSubtype = new System.Windows.Forms.TextBox();
+            this.m_textBoxDeviceSubtype = new System.Windows.Forms.TextBox();
             this.m_comboBoxPreambleLength = new System.Windows.Forms.ComboBox();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.m_toolStripMenuItemFile = new System.Windows.Forms.ToolStripMenuItem();
@@ -651,14 +651,14 @@ namespace SeaMacConfig
             this.m_textBoxBitRate.TextChanged += new System.EventHandler(this.bitRateTextBox_TextChanged);
             this.m_textBoxBitRate.Validating += new System.ComponentModel.CancelEventHandler(this.m_textBoxBitRate_Validating);
             // 
-            // m_comboBoxDeviceSubtype
+            // m_textBoxDeviceSubtype
             // 
-            this.m_comboBoxDeviceSubtype.Enabled = false;
-            this.m_comboBoxDeviceSubtype.Location = new System.Drawing.Point(261, 366);
-            this.m_comboBoxDeviceSubtype.Name = "m_comboBoxDeviceSubtype";
-            this.m_comboBoxDeviceSubtype.Size = new System.Drawing.Size(122, 20);
-            this.m_comboBoxDeviceSubtype.TabIndex = 59;
-            this.m_comboBoxDeviceSubtype.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.m_textBoxDeviceSubtype.Enabled = false;
+            this.m_textBoxDeviceSubtype.Location = new System.Drawing.Point(261, 366);
+            this.m_textBoxDeviceSubtype.Name = "m_textBoxDeviceSubtype";
+            this.m_textBoxDeviceSubtype.Size = new System.Drawing.Size(122, 20);
+            this.m_textBoxDeviceSubtype.TabIndex = 59;
+            this.m_textBoxDeviceSubtype.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // m_comboBoxPreambleLength
             // 
@@ -798,7 +798,7 @@ namespace SeaMacConfig
             this.ClientSize = new System.Drawing.Size(609, 448);
             this.Controls.Add(this.m_buttonReset);
             this.Controls.Add(this.m_comboBoxPreambleLength);
-            this.Controls.Add(this.m_comboBoxDeviceSubtype);
+            this.Controls.Add(this.m_textBoxDeviceSubtype);
             this.Controls.Add(this.m_textBoxBitRate);
             this.Controls.Add(this.m_textBoxOscFreq);
             this.Controls.Add(this.m_comboBoxPreamblePattern);
