@@ -23,23 +23,23 @@ namespace SeaMacConfig
             // Taken before the populate call because repopulating the list can drop the current
             // selection, and afterwards there would be no telling whether the field had been in
             // use.
-            bool flag = this.m_comboBoxSdlcAddrMode.SelectedItem != null;
+            bool sdlcAddrModeSelected = this.m_comboBoxSdlcAddrMode.SelectedItem != null;
             this.PopulateSdlcAddrModeComboBox();
             this.m_comboBoxSdlcAddrMode.Enabled = true;
-            this.m_comboBoxSdlcAddrMode.SelectedItem = flag ? (object) this.m_commCfg.SdlcAddressMode : null;
+            this.m_comboBoxSdlcAddrMode.SelectedItem = sdlcAddrModeSelected ? (object) this.m_commCfg.SdlcAddressMode : null;
             this.PopulateSdlcAddrCharComboBox();
             this.m_comboBoxSdlcAddrChar.Enabled = true;
             this.PopulateSdlcShareFlagsComboBox();
             this.m_comboBoxSdlcShareFlags.Enabled = true;
             this.m_textBoxSyncChar.Enabled = true;
-            bool flag2 = this.m_comboBoxRxTimingSrc.SelectedItem != null;
+            bool rxTimingSrcSelected = this.m_comboBoxRxTimingSrc.SelectedItem != null;
             this.PopulateRxTimingSrcComboBox();
             this.m_comboBoxRxTimingSrc.Enabled = true;
-            this.m_comboBoxRxTimingSrc.SelectedItem = flag2 ? (object) this.m_commCfg.RsetSource : null;
-            bool flag3 = this.m_comboBoxTxTimingSrc.SelectedItem != null;
+            this.m_comboBoxRxTimingSrc.SelectedItem = rxTimingSrcSelected ? (object) this.m_commCfg.RsetSource : null;
+            bool txTimingSrcSelected = this.m_comboBoxTxTimingSrc.SelectedItem != null;
             this.PopulateTxTimingSrcComboBox();
             this.m_comboBoxTxTimingSrc.Enabled = true;
-            this.m_comboBoxTxTimingSrc.SelectedItem = flag3 ? (object) this.m_commCfg.TsetSource : null;
+            this.m_comboBoxTxTimingSrc.SelectedItem = txTimingSrcSelected ? (object) this.m_commCfg.TsetSource : null;
             this.m_comboBoxTsetDirection.Enabled = true;
             this.m_comboBoxDpllSrc.Enabled = true;
             this.m_comboBoxPreTxDelay.Enabled = true;
@@ -56,38 +56,38 @@ namespace SeaMacConfig
             {
                 this.m_comboBoxCrcPreset.SelectedItem = Resources.Zeroes;
             }
-            bool flag4 = this.m_comboBoxCrcPoly.SelectedItem != null;
+            bool crcPolySelected = this.m_comboBoxCrcPoly.SelectedItem != null;
             this.PopulateCrcPolyComboBox();
             this.m_comboBoxCrcPoly.Enabled = true;
-            this.m_comboBoxCrcPoly.SelectedItem = flag4 ? (object) this.m_commCfg.CrcPolynomial : null;
-            bool flag5 = this.m_comboBoxSyncCharSize.SelectedItem != null;
+            this.m_comboBoxCrcPoly.SelectedItem = crcPolySelected ? (object) this.m_commCfg.CrcPolynomial : null;
+            bool syncCharSizeSelected = this.m_comboBoxSyncCharSize.SelectedItem != null;
             this.PopulateSyncCharSizeComboBox();
             this.m_comboBoxSyncCharSize.Enabled = true;
             // The sync size is restored as a boxed int, so SelectedItem only matches if the
             // populated list holds ints rather than strings.
-            if (flag5)
+            if (syncCharSizeSelected)
             {
                 this.m_comboBoxSyncCharSize.SelectedItem = Convert.ToInt32(this.m_commCfg.SyncCharacterSize);
             }
             this.m_comboBoxStopBits.Enabled = true;
-            bool flag6 = this.m_comboBoxCharSize.SelectedItem != null;
+            bool charSizeSelected = this.m_comboBoxCharSize.SelectedItem != null;
             this.PopulateCharSizeComboBox();
             this.m_comboBoxCharSize.Enabled = true;
-            if (flag6)
+            if (charSizeSelected)
             {
                 // Character size is restored as a string, so SelectedItem only matches if the list
                 // is filled with the string form of each size.
                 this.m_comboBoxCharSize.SelectedItem = this.m_commCfg.CharacterSize.ToString();
             }
             this.m_comboBoxParity.Enabled = true;
-            bool flag7 = this.m_comboBoxIdleMode.SelectedItem != null;
+            bool idleModeSelected = this.m_comboBoxIdleMode.SelectedItem != null;
             this.PopulateIdleModeComboBox();
             this.m_comboBoxIdleMode.Enabled = true;
-            this.m_comboBoxIdleMode.SelectedItem = flag7 ? (object) this.m_commCfg.IdleMode : null;
-            bool flag8 = this.m_comboBoxIntLoopback.SelectedItem != null;
+            this.m_comboBoxIdleMode.SelectedItem = idleModeSelected ? (object) this.m_commCfg.IdleMode : null;
+            bool intLoopbackSelected = this.m_comboBoxIntLoopback.SelectedItem != null;
             this.PopulateIntLoopbackComboBox();
             this.m_comboBoxIntLoopback.Enabled = true;
-            if (flag8)
+            if (intLoopbackSelected)
             {
                 // Index 0 stands for off and 1 for on, so the order in which
                 // PopulateIntLoopbackComboBox adds its items must stay the same.
@@ -102,14 +102,14 @@ namespace SeaMacConfig
             }
             this.m_textBoxBitRate.Enabled = true;
             this.m_comboBoxBrgSrc.Enabled = true;
-            bool flag10 = this.m_comboBoxPreamblePattern.SelectedItem != null;
+            bool preamblePatternSelected = this.m_comboBoxPreamblePattern.SelectedItem != null;
             this.PopulatePreamblePatternComboBox();
             this.m_comboBoxPreamblePattern.Enabled = true;
-            this.m_comboBoxPreamblePattern.SelectedItem = flag10 ? this.m_commCfg.PreamblePattern.ToString() : null;
-            bool flag9 = this.m_comboBoxPreambleLength.SelectedItem != null;
+            this.m_comboBoxPreamblePattern.SelectedItem = preamblePatternSelected ? this.m_commCfg.PreamblePattern.ToString() : null;
+            bool preambleLengthSelected = this.m_comboBoxPreambleLength.SelectedItem != null;
             this.PopulatePreambleLengthComboBox();
             this.m_comboBoxPreambleLength.Enabled = true;
-            if (flag9)
+            if (preambleLengthSelected)
             {
                 this.m_comboBoxPreambleLength.SelectedItem = this.m_commCfg.PreambleLength.ToString();
             }
@@ -601,31 +601,31 @@ namespace SeaMacConfig
         {
             // These must be read before SetDefaultSettings runs, since that call may change the
             // fields' selections.
-            bool flag = this.m_comboBoxElecIntf.SelectedItem != null;
-            bool flag2 = this.m_comboBoxFraming.SelectedItem != null;
-            bool flag3 = this.m_comboBoxClockEncoding.SelectedItem != null;
-            bool flag4 = this.m_comboBoxPreTxDelay.SelectedItem != null;
-            bool flag5 = this.m_comboBoxPostTxDelay.SelectedItem != null;
-            bool flag6 = this.m_comboBoxParity.SelectedIndex != -1;
-            bool flag7 = this.m_comboBoxCharSize.SelectedItem != null;
-            bool flag8 = this.m_comboBoxStopBits.SelectedIndex != -1;
-            bool flag9 = this.m_comboBoxIntLoopback.SelectedIndex != -1;
-            bool flag10 = this.m_comboBoxRxTimingSrc.SelectedItem != null;
-            bool flag11 = this.m_comboBoxTxTimingSrc.SelectedItem != null;
-            bool flag12 = this.m_comboBoxTsetDirection.SelectedIndex != -1;
-            bool flag13 = this.m_comboBoxBrgSrc.SelectedIndex != -1;
-            bool flag14 = this.m_comboBoxCrcPoly.SelectedItem != null;
-            bool flag15 = this.m_comboBoxCrcPreset.SelectedIndex != -1;
-            bool flag16 = this.m_comboBoxIdleMode.SelectedItem != null;
-            bool flag17 = this.m_comboBoxSdlcAddrMode.SelectedItem != null;
-            bool flag18 = this.m_comboBoxSdlcAddrChar.SelectedItem != null;
-            bool flag19 = this.m_comboBoxDpllSrc.SelectedIndex != -1;
-            bool flag20 = this.m_comboBoxSyncCharSize.SelectedItem != null;
-            bool flag21 = this.m_comboBoxSdlcShareFlags.SelectedIndex != -1;
-            bool flag22 = this.m_comboBoxPreambleLength.SelectedItem != null;
-            bool flag23 = this.m_comboBoxPreamblePattern.SelectedItem != null;
+            bool elecIntfSelected = this.m_comboBoxElecIntf.SelectedItem != null;
+            bool framingSelected = this.m_comboBoxFraming.SelectedItem != null;
+            bool clockEncodingSelected = this.m_comboBoxClockEncoding.SelectedItem != null;
+            bool preTxDelaySelected = this.m_comboBoxPreTxDelay.SelectedItem != null;
+            bool postTxDelaySelected = this.m_comboBoxPostTxDelay.SelectedItem != null;
+            bool paritySelected = this.m_comboBoxParity.SelectedIndex != -1;
+            bool charSizeSelected = this.m_comboBoxCharSize.SelectedItem != null;
+            bool stopBitsSelected = this.m_comboBoxStopBits.SelectedIndex != -1;
+            bool intLoopbackSelected = this.m_comboBoxIntLoopback.SelectedIndex != -1;
+            bool rxTimingSrcSelected = this.m_comboBoxRxTimingSrc.SelectedItem != null;
+            bool txTimingSrcSelected = this.m_comboBoxTxTimingSrc.SelectedItem != null;
+            bool tsetDirectionSelected = this.m_comboBoxTsetDirection.SelectedIndex != -1;
+            bool brgSrcSelected = this.m_comboBoxBrgSrc.SelectedIndex != -1;
+            bool crcPolySelected = this.m_comboBoxCrcPoly.SelectedItem != null;
+            bool crcPresetSelected = this.m_comboBoxCrcPreset.SelectedIndex != -1;
+            bool idleModeSelected = this.m_comboBoxIdleMode.SelectedItem != null;
+            bool sdlcAddrModeSelected = this.m_comboBoxSdlcAddrMode.SelectedItem != null;
+            bool sdlcAddrCharSelected = this.m_comboBoxSdlcAddrChar.SelectedItem != null;
+            bool dpllSrcSelected = this.m_comboBoxDpllSrc.SelectedIndex != -1;
+            bool syncCharSizeSelected = this.m_comboBoxSyncCharSize.SelectedItem != null;
+            bool sdlcShareFlagsSelected = this.m_comboBoxSdlcShareFlags.SelectedIndex != -1;
+            bool preambleLengthSelected = this.m_comboBoxPreambleLength.SelectedItem != null;
+            bool preamblePatternSelected = this.m_comboBoxPreamblePattern.SelectedItem != null;
             this.SetDefaultSettings();
-            this.m_comboBoxElecIntf.SelectedItem = flag ? (object) this.m_commCfg.Electrical : null;
+            this.m_comboBoxElecIntf.SelectedItem = elecIntfSelected ? (object) this.m_commCfg.Electrical : null;
             // The monosync and bisync choices come from flags kept in the form rather than from
             // m_commCfg.Framing, so they take priority over it.
             if (this.m_monoSync)
@@ -638,17 +638,17 @@ namespace SeaMacConfig
             }
             else
             {
-                this.m_comboBoxFraming.SelectedItem = flag2 ? (object) this.m_commCfg.Framing : null;
+                this.m_comboBoxFraming.SelectedItem = framingSelected ? (object) this.m_commCfg.Framing : null;
             }
             // Clock encoding, like character size, is matched by its string form, so the list
             // items must be strings.
-            this.m_comboBoxClockEncoding.SelectedItem = flag3 ? this.m_commCfg.ClockEncoding.ToString() : null;
-            this.m_comboBoxPreTxDelay.SelectedItem = flag4 ? this.m_commCfg.PreTxDelayTime.ToString() : null;
-            this.m_comboBoxPostTxDelay.SelectedItem = flag5 ? this.m_commCfg.PostTxDelayTime.ToString() : null;
-            this.m_comboBoxParity.SelectedIndex = flag6 ? this.m_commCfg.Parity : -1;
-            this.m_comboBoxCharSize.SelectedItem = flag7 ? this.m_commCfg.CharacterSize.ToString() : null;
-            this.m_comboBoxStopBits.SelectedIndex = flag8 ? this.m_commCfg.StopBits : -1;
-            if (flag9)
+            this.m_comboBoxClockEncoding.SelectedItem = clockEncodingSelected ? this.m_commCfg.ClockEncoding.ToString() : null;
+            this.m_comboBoxPreTxDelay.SelectedItem = preTxDelaySelected ? this.m_commCfg.PreTxDelayTime.ToString() : null;
+            this.m_comboBoxPostTxDelay.SelectedItem = postTxDelaySelected ? this.m_commCfg.PostTxDelayTime.ToString() : null;
+            this.m_comboBoxParity.SelectedIndex = paritySelected ? this.m_commCfg.Parity : -1;
+            this.m_comboBoxCharSize.SelectedItem = charSizeSelected ? this.m_commCfg.CharacterSize.ToString() : null;
+            this.m_comboBoxStopBits.SelectedIndex = stopBitsSelected ? this.m_commCfg.StopBits : -1;
+            if (intLoopbackSelected)
             {
                 if (!this.m_commCfg.Loopback)
                 {
@@ -661,9 +661,9 @@ namespace SeaMacConfig
             }
             // The timing sources come back only if clock encoding also had a value, because
             // clearing the encoding empties those lists.
-            this.m_comboBoxRxTimingSrc.SelectedItem = (flag3 && flag10) ? (object) this.m_commCfg.RsetSource : null;
-            this.m_comboBoxTxTimingSrc.SelectedItem = (flag3 && flag11) ? (object) this.m_commCfg.TsetSource : null;
-            if (flag12)
+            this.m_comboBoxRxTimingSrc.SelectedItem = (clockEncodingSelected && rxTimingSrcSelected) ? (object) this.m_commCfg.RsetSource : null;
+            this.m_comboBoxTxTimingSrc.SelectedItem = (clockEncodingSelected && txTimingSrcSelected) ? (object) this.m_commCfg.TsetSource : null;
+            if (tsetDirectionSelected)
             {
                 if (!this.m_commCfg.TsetFromHere)
                 {
@@ -677,7 +677,7 @@ namespace SeaMacConfig
             // Bit rate and oscillator are always written, even if they were blank before.
             this.m_textBoxBitRate.Text = this.m_commCfg.BitRate.ToString();
             this.m_textBoxOscFreq.Text = this.m_commCfg.Oscillator.ToString();
-            if (flag13)
+            if (brgSrcSelected)
             {
                 if (!this.m_commCfg.BrgSourceFromRset)
                 {
@@ -688,8 +688,8 @@ namespace SeaMacConfig
                     this.m_comboBoxBrgSrc.SelectedIndex = 1;
                 }
             }
-            this.m_comboBoxCrcPoly.SelectedItem = flag14 ? (object) this.m_commCfg.CrcPolynomial : null;
-            if (flag15)
+            this.m_comboBoxCrcPoly.SelectedItem = crcPolySelected ? (object) this.m_commCfg.CrcPolynomial : null;
+            if (crcPresetSelected)
             {
                 if (!this.m_commCfg.CrcPresetOnes)
                 {
@@ -700,10 +700,10 @@ namespace SeaMacConfig
                     this.m_comboBoxCrcPreset.SelectedIndex = 1;
                 }
             }
-            this.m_comboBoxIdleMode.SelectedItem = flag16 ? (object) this.m_commCfg.IdleMode : null;
-            this.m_comboBoxSdlcAddrMode.SelectedItem = flag17 ? (object) this.m_commCfg.SdlcAddressMode : null;
-            this.m_comboBoxSdlcAddrChar.SelectedItem = flag18 ? this.m_commCfg.SdlcAddress.ToString("X2") : null;
-            if (flag19)
+            this.m_comboBoxIdleMode.SelectedItem = idleModeSelected ? (object) this.m_commCfg.IdleMode : null;
+            this.m_comboBoxSdlcAddrMode.SelectedItem = sdlcAddrModeSelected ? (object) this.m_commCfg.SdlcAddressMode : null;
+            this.m_comboBoxSdlcAddrChar.SelectedItem = sdlcAddrCharSelected ? this.m_commCfg.SdlcAddress.ToString("X2") : null;
+            if (dpllSrcSelected)
             {
                 if (!this.m_commCfg.DpllBaseFromRset)
                 {
@@ -715,8 +715,8 @@ namespace SeaMacConfig
                 }
             }
             // The sync size list holds ints, so the size is restored as an int.
-            this.m_comboBoxSyncCharSize.SelectedItem = flag20 ? (object) (int) this.m_commCfg.SyncCharacterSize : null;
-            if (flag21)
+            this.m_comboBoxSyncCharSize.SelectedItem = syncCharSizeSelected ? (object) (int) this.m_commCfg.SyncCharacterSize : null;
+            if (sdlcShareFlagsSelected)
             {
                 if (!this.m_commCfg.SdlcFlagsShareZero)
                 {
@@ -727,8 +727,8 @@ namespace SeaMacConfig
                     this.m_comboBoxSdlcShareFlags.SelectedIndex = 1;
                 }
             }
-            this.m_comboBoxPreambleLength.SelectedItem = flag22 ? this.m_commCfg.PreambleLength.ToString() : null;
-            this.m_comboBoxPreamblePattern.SelectedItem = flag23 ? this.m_commCfg.PreamblePattern.ToString() : null;
+            this.m_comboBoxPreambleLength.SelectedItem = preambleLengthSelected ? this.m_commCfg.PreambleLength.ToString() : null;
+            this.m_comboBoxPreamblePattern.SelectedItem = preamblePatternSelected ? this.m_commCfg.PreamblePattern.ToString() : null;
             this.m_textBoxSyncChar.Text = this.m_commCfg.SyncCharacter.ToString("X");
             // Auto RTS is checked only when the DCB's RtsControl is 3; every other value leaves it
             // unchecked.
