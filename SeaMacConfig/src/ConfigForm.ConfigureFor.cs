@@ -149,12 +149,12 @@ namespace SeaMacConfig
             this.m_comboBoxClockEncoding.Text = null;
             // Parity and stop bits are chosen by index, so the order of items in those lists must
             // match the numbering of the enum values.
-            this.m_comboBoxParity.SelectedIndex = (int)this.m_commCfg.Parity;
+            this.m_comboBoxParity.SelectedIndex = this.m_commCfg.Parity;
             this.m_comboBoxParity.Enabled = true;
             this.PopulateCharSizeComboBox();
             this.m_comboBoxCharSize.SelectedItem = this.m_commCfg.CharacterSize.ToString();
             this.m_comboBoxCharSize.Enabled = true;
-            this.m_comboBoxStopBits.SelectedIndex = (int)this.m_commCfg.StopBits;
+            this.m_comboBoxStopBits.SelectedIndex = this.m_commCfg.StopBits;
             this.m_comboBoxStopBits.Enabled = true;
             this.PopulateIntLoopbackComboBox();
             this.m_comboBoxIntLoopback.SelectedItem = this.m_commCfg.Loopback ? Resources.On : Resources.Off;
@@ -196,7 +196,7 @@ namespace SeaMacConfig
                 this.m_textBoxBitRate.Text = this.m_commCfg.BitRate.ToString();
                 this.m_textBoxOscFreq.Text = this.m_device.CommunicationConfiguration.Oscillator.ToString();
             }
-            this.m_comboBoxParity.SelectedIndex = (int)this.m_commCfg.Parity;
+            this.m_comboBoxParity.SelectedIndex = this.m_commCfg.Parity;
             this.m_comboBoxParity.Enabled = true;
             this.m_comboBoxCharSize.SelectedItem = this.m_commCfg.CharacterSize.ToString();
             this.m_comboBoxCharSize.Enabled = true;
@@ -732,7 +732,7 @@ namespace SeaMacConfig
             this.m_textBoxSyncChar.Text = this.m_commCfg.SyncCharacter.ToString("X");
             // Auto RTS is checked only when the DCB's RtsControl is 3; every other value leaves it
             // unchecked.
-            if (this.m_dcb.RtsControl == 3)
+            if (this.m_dcb.RtsControl == RtsControlToggle)
             {
                 this.m_checkBoxAutoRts.Checked = true;
             }

@@ -230,10 +230,10 @@ namespace SeaMacConfig
                 m_comboBoxSyncCharSize.SelectedItem = (int)m_commCfg.SyncCharacterSize;
                 // Relies on the item at index n standing for enum value n. Reordering the stop-bit
                 // items changes what is selected.
-                m_comboBoxStopBits.SelectedIndex = (int)m_commCfg.StopBits;
+                m_comboBoxStopBits.SelectedIndex = m_commCfg.StopBits;
                 m_comboBoxCharSize.SelectedItem = m_commCfg.CharacterSize.ToString();
                 // The same index-equals-value rule applies as for stop bits.
-                m_comboBoxParity.SelectedIndex = (int)m_commCfg.Parity;
+                m_comboBoxParity.SelectedIndex = m_commCfg.Parity;
                 m_comboBoxIdleMode.SelectedItem = m_commCfg.IdleMode;
                 m_comboBoxPreambleLength.SelectedItem = m_commCfg.PreambleLength.ToString();
                 // The pattern list holds enum names, so the name string is needed to match.
@@ -420,15 +420,12 @@ namespace SeaMacConfig
                 {
                     // In basic mode Biphase is listed only for the two Ax subtypes.
                     // Advanced mode lists it for every device.
-                    if (Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.Biphase) ||
-                        Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.Biphase))
+                    if (Enum.Parse(typeof(SeaMacDevice.ClockEncodingMethod), clock).Equals(SeaMacDevice.ClockEncodingMethod.Biphase))
                     {
                         if (!m_advancedMode)
                         {
-                            // Both sides are compared as ints because the device type and the
-                            // subtype list are separate enums that line up by number.
-                            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
-                                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
+                            if (m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                                m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
                             {
                                 m_comboBoxClockEncoding.Items.Add(clock);
                             }
@@ -465,8 +462,8 @@ namespace SeaMacConfig
         {
             m_comboBoxIdleMode.Items.Clear();
             m_comboBoxIdleMode.BeginUpdate();
-            if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
-                (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci ||
+            if (m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci ||
                 m_advancedMode)
             {
                 foreach (SeaMacDevice.IdleMode idle in
@@ -573,8 +570,8 @@ namespace SeaMacConfig
             m_comboBoxCrcPoly.BeginUpdate();
             if (!m_advancedMode)
             {
-                if ((int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
-                    (int)m_device.DeviceType == (int)SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
+                if (m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAx ||
+                    m_device.DeviceType == SeaMacDevice.DeviceSubtype.SubtypeSeaMacAxPci)
                 {
                     foreach (SeaMacDevice.Crc crcPoly in
                     Enum.GetValues(typeof(SeaMacDevice.Crc)))
@@ -582,7 +579,7 @@ namespace SeaMacConfig
                         // For Ax devices with async framing CRC16 is left out. Every other
                         // framing gets all non-zero polynomials.
                         if (m_commCfg.Framing != ZentaZo.SeaMacDevice.Framing.Async ||
-                           (int)crcPoly != (int)SeaMacDevice.Crc.CRC16)
+                           crcPoly != SeaMacDevice.Crc.CRC16)
                         {
                             if (crcPoly != 0)
                             {

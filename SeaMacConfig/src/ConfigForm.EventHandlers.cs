@@ -738,7 +738,7 @@ namespace SeaMacConfig
                     else
                     {
                         // Only the new products allow for pattern changes
-                        if ((int)m_device.DeviceType == 0x5104 || (int)m_device.DeviceType == 0x3514)
+                        if (m_device.DeviceType == SeaMacDevice.DeviceSubtype.Subtype5104 || m_device.DeviceType == SeaMacDevice.DeviceSubtype.Subtype3514)
                         {
                             // A nonzero length with no pattern stored defaults to Sync1.
                             if (m_commCfg.PreamblePattern == SeaMacDevice.PreamblePattern.None)

@@ -415,7 +415,7 @@ namespace SeaMacConfig
             devConf = docEle.SelectSingleNode("DcbConfiguration//RtsControl");
             // Value 3 ticks Auto RTS. The checkbox is set before m_dcb.RtsControl is assigned, so
             // the file value is what remains even if a checkbox change handler also writes it.
-            if (Convert.ToUInt16(devConf.FirstChild.Value) == 3)
+            if (Convert.ToUInt16(devConf.FirstChild.Value) == RtsControlToggle)
                 m_checkBoxAutoRts.Checked = true;
             else
                 m_checkBoxAutoRts.Checked = false;
