@@ -391,12 +391,12 @@ namespace SeaMacConfig
             }
             else
             {
-                foreach (SeaMacDevice.Electrical fePort in
+                foreach (SeaMacDevice.Electrical electrical in
                 Enum.GetValues(typeof(SeaMacDevice.Electrical)))
                 {
-                    if (fePort != 0)
+                    if (electrical != 0)
                     {
-                        m_comboBoxElecIntf.Items.Add(fePort);
+                        m_comboBoxElecIntf.Items.Add(electrical);
                     }
                 }
             }

@@ -68,13 +68,13 @@ namespace SeaMacConfig
             if (m_comboBoxFraming.Items.Count > 0)
             {
                 
-                XmlNode temp = devConf.FirstChild;
-                if(temp.Attributes.Count > 0)
+                XmlNode framingNode = devConf.FirstChild;
+                if(framingNode.Attributes.Count > 0)
                 {
                     // Only the first attribute is checked. If the child has attributes and the
                     // first one is not "Type", nothing is selected.
-                    if(temp.Attributes[0].Name == "Type")
-                        m_comboBoxFraming.SelectedItem = temp.Attributes[0].Value;
+                    if(framingNode.Attributes[0].Name == "Type")
+                        m_comboBoxFraming.SelectedItem = framingNode.Attributes[0].Value;
                 }
                 else
                     m_comboBoxFraming.SelectedItem = (Framing)Enum.Parse(typeof(Framing), devConf.FirstChild.Name);

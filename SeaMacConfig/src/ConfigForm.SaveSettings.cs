@@ -408,11 +408,11 @@ namespace SeaMacConfig
             sdlcAutoRetransmit.AppendChild(sdlcAutoRetransmitText);
 
             // Save the SyncCharacterSize
-            XmlElement syncCharcterSize = doc.CreateElement("SyncCharacterSize");
-            XmlText syncCharcterSizeText = doc.CreateTextNode("syncCharacterSizeTextNode");
-            syncCharcterSizeText.Value = m_commCfg.SyncCharacterSize.ToString();
-            configSettings.AppendChild(syncCharcterSize);
-            syncCharcterSize.AppendChild(syncCharcterSizeText);
+            XmlElement syncCharacterSize = doc.CreateElement("SyncCharacterSize");
+            XmlText syncCharacterSizeText = doc.CreateTextNode("syncCharacterSizeTextNode");
+            syncCharacterSizeText.Value = m_commCfg.SyncCharacterSize.ToString();
+            configSettings.AppendChild(syncCharacterSize);
+            syncCharacterSize.AppendChild(syncCharacterSizeText);
 
             // Save the Sdlc Flags Share Zero setting
             XmlElement sdlcFlagsShareZero = doc.CreateElement("SdlcFlagsShareZero");
@@ -421,14 +421,14 @@ namespace SeaMacConfig
             configSettings.AppendChild(sdlcFlagsShareZero);
             sdlcFlagsShareZero.AppendChild(sdlcFlagsShareZeroText);
 
-            // PreamberLength
+            // PreambleLength
             XmlElement preambleLength = doc.CreateElement("PreambleLength");
             XmlText preambleLengthText = doc.CreateTextNode("preambleLengthTextNode");
             preambleLengthText.Value = m_commCfg.PreambleLength.ToString();
             configSettings.AppendChild(preambleLength);
             preambleLength.AppendChild(preambleLengthText);
 
-            // PreamberPattern
+            // PreamblePattern
             XmlElement preamblePattern = doc.CreateElement("PreamblePattern");
             XmlElement preamblePatternNode = doc.CreateElement(m_commCfg.PreamblePattern.ToString());
             preamblePattern.AppendChild(preamblePatternNode);
