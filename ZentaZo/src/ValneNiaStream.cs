@@ -122,9 +122,9 @@ namespace ZentaZo
       Byte[] writeBuffer = new Byte[count];
       Array.Copy(buffer, offset, writeBuffer, 0, count);
 
-      UInt32 numberOfBytesRead;
+      UInt32 numberOfBytesWritten;
 
-      if (!FileApi.WriteFile(m_device.DeviceHandle, writeBuffer, (UInt32)count, out numberOfBytesRead, IntPtr.Zero))
+      if (!FileApi.WriteFile(m_device.DeviceHandle, writeBuffer, (UInt32)count, out numberOfBytesWritten, IntPtr.Zero))
       {
         int error = FileApi.GetLastError();
         throw new IOException(string.Format("Error {0} from Write\n", error));
